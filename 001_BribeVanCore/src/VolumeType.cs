@@ -1,0 +1,13 @@
+namespace BribeVan.Core
+{
+	public enum VolumeType
+	{
+		/// <summary>
+		/// Unknown is zero, so an unset VolumeType reads as Unknown.
+		/// </summary>
+		Unknown,
+		Speaker,
+		HeadPhone,
+		Receive
+	}
+}

@@ -1,0 +1,96 @@
+using System;
+
+namespace GoogleMaps
+{
+    public class LongitudeOutOfRangeException : Exception
+    {
+        public LongitudeOutOfRangeException()
+            : base("您输入的经度超出范围。经度范围：0~180°") { }
+    }
+
+    public class LatitudeOutOfRangeException : Exception
+    {
+        public LatitudeOutOfRangeException()
+            : base("您输入的纬度超出范围。纬度范围：0~180°") { }
+    }
+
+    /// <summary>
+    /// Both coordinates are rounded to 6 decimals when set, so LongitudeE6 and LatitudeE6 hold
+    /// whole micro-degrees.
+    /// </summary>
+    public class GeoPoint
+    {
+        private double longitude;
+        private double latitude;
+
+        public GeoPoint(double lon, double lat)
+        {
+            this.Longitude = lon;
+            this.Latitude = lat;
+        }
+
+        public double Longitude
+        {
+            get { return longitude; }
+            set
+            {
+                // An equal value skips both the range check and the rounding.
+                if (value != longitude)
+                {
+                    //经度最大值：180，最小值：-180
+                    if (value < -180 || value > 180)
+                    {
+                        throw new LongitudeOutOfRangeException();
+                    }
+
+                    // For example, 116.3974835 is stored as 116.397484.
+                    longitude = Math.Round(value, 6);
+                }
+            }
+        }
+
+        public double Latitude
+        {
+            get { return latitude; }
+            set
+            {
+                if (value != latitude)
+                {
+                    //纬度最大值：180，最小值：-180
+                    if (value < -180 || value > 180)
+                    {
+                        throw new LatitudeOutOfRangeException();
+                    }
+
+                    latitude = Math.Round(value, 6);
+                }
+            }
+        }
+
+        /// <summary>
+        /// The cast truncates toward zero, so 116.397484 gives 116397484, and a stored 0.1234565
+        /// can give 123456 because of floating point.
+        /// </summary>
+        public int LongitudeE6 { get { return (int)(Longitude * 1000000); } }
+
+        public int LatitudeE6 { get { return (int)(Latitude * 1000000); } }
+
+        /// <summary>
+        /// Longitude comes first here, and the numbers use the current culture's decimal separator.
+        /// </summary>
+        public override string ToString()
+        { return string.Format("{0},{1}", Longitude, Latitude); }
+
+        public string ToStringE6()
+        { return string.Format("{0},{1}", LongitudeE6, LatitudeE6); }
+
+        public override bool Equals(object obj)
+        {
+            // A direct cast, so comparing with a non-GeoPoint throws InvalidCastException and
+            // comparing with null throws NullReferenceException.
+            GeoPoint point = (GeoPoint)obj;
+
+            return Longitude == point.Longitude && Latitude == point.Latitude;
+        }
+    }
+}
