@@ -4,7 +4,7 @@ using BribeVan.Presentation;
 using BribeVan.Drawing;
 using System.Drawing;
 using BribeVan;
-using BribeVan.COMInterface;
+using BribeVan.COM;
 
 namespace Demo
 {

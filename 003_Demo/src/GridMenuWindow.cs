@@ -49,13 +49,13 @@ namespace Demo
             menu.Items.Add(item);
             this.Controls.Add(menu);
 
-            toolbar.SetTextButton(ToolBarButtonIndex.Middle, true, true, "Open GridMenu");
+            toolbar.SetTextButton(ToolBarButtonIndex.MiddleTextButton, true, true, "Open GridMenu");
         }
 
         protected override void toolbar_ButtonClick(object sender, ToolBar.ButtonEventArgs e)
         {
             base.toolbar_ButtonClick(sender, e);
-            if (e.Index == ToolBarButtonIndex.Middle)
+            if (e.Index == ToolBarButtonIndex.MiddleTextButton)
             {
                 // The middle button toggles the menu; any other toolbar button only closes it if
                 // it is open.

@@ -60,7 +60,7 @@ namespace Demo
             item = new GridMenuItem(DefaultGridMenuId + 4, "填充列表", img4, img4Pressed);
             menu.Items.Add(item);
             // The right toolbar icon toggles the grid menu; see toolbar_ButtonClick.
-            toolbar.SetIconButton(ToolBarButtonIndex.Right, true, true, imgOption, imgOptionPressed, null);
+            toolbar.SetIconButton(ToolBarButtonIndex.MiddleIconButton3, true, true, imgOption, imgOptionPressed, null);
 
             list.Location = new Point(0, 0);
             // 70 pixels are left at the bottom for the toolbar; the alphabet bar uses the same
@@ -143,7 +143,7 @@ namespace Demo
         {
             base.toolbar_ButtonClick(sender, e);
 
-            if (e.Index == ToolBarButtonIndex.Right)
+            if (e.Index == ToolBarButtonIndex.MiddleIconButton3)
             {
                 // The same button opens the menu or, if it is already showing, closes it.
                 if(menu.IsContinue())

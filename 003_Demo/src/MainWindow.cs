@@ -48,9 +48,9 @@ namespace Demo
 
             // Toolbar slots are set out of order; the click handler switches on the slot index,
             // not on the caption, so moving a caption means moving its case too.
-            toolbar.SetTextButton(ToolBarButtonIndex.First, true, true, "退出");
-			toolbar.SetTextButton(ToolBarButtonIndex.Fourth, true, true, "显示对话框");
-			toolbar.SetTextButton(ToolBarButtonIndex.Second, true, true, "序列号");
+            toolbar.SetTextButton(ToolBarButtonIndex.LeftTextButton, true, true, "退出");
+			toolbar.SetTextButton(ToolBarButtonIndex.RightTextButton, true, true, "显示对话框");
+			toolbar.SetTextButton(ToolBarButtonIndex.MiddleTextButton, true, true, "序列号");
 			toolbar.ButtonClick += new EventHandler<ToolBar.ButtonEventArgs>(toolbar_ButtonClick);       
             this.Controls.Add(toolbar);
 
@@ -261,7 +261,7 @@ namespace Demo
         /// </summary>
         private void UsbConnection_StatusChanged(object sender, UsbConnectionEventArgs e)
         {
-            if (e.Status == UsbConnectionStatus.RemoveConnection)
+            if (e.Status == UsbConnectionStatus.Detached)
             {
                 MessageBox.Show("USB: " + e.Status.ToString() + ", Exit");
                 // Set before Exit so the closing animation is already chosen when the form is torn
@@ -277,7 +277,7 @@ namespace Demo
         {
             switch (e.Index)
             {
-                case ToolBarButtonIndex.First:
+                case ToolBarButtonIndex.LeftTextButton:
                     // Exits only on an explicit Yes; No leaves the launcher open.
                     if (MessageBox.DialogResult.Yes == MessageBox.Show("是否要退出?",
                         "警告", MessageBox.MessageBoxButtons.YesNo))
@@ -287,7 +287,7 @@ namespace Demo
                         Application.Exit();
                     }
                     break;
-                case ToolBarButtonIndex.Fourth:
+                case ToolBarButtonIndex.RightTextButton:
                     {
                         // The fourth toolbar button reuses the list demo window and reports only a
                         // Yes result; any other result is ignored.
@@ -298,7 +298,7 @@ namespace Demo
                         }
                         break;
                     }
-                case ToolBarButtonIndex.Second:
+                case ToolBarButtonIndex.MiddleTextButton:
                     // Both serial numbers are read at click time and shown on two lines.
                     MessageBox.Show("IMEI序列号" + DeviceEnv.IMEISerialNumber + "\n" + "设备序列号" + DeviceEnv.DeviceSerialNumber);
                     break;

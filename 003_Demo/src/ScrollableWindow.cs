@@ -68,7 +68,7 @@ namespace Demo
         protected override void toolbar_ButtonClick(object sender, ToolBar.ButtonEventArgs e)
         {
             base.toolbar_ButtonClick(sender, e);
-            if (e.Index == ToolBarButtonIndex.Middle)
+            if (e.Index == ToolBarButtonIndex.MiddleTextButton)
             {
                 // The count is read when the button is pressed, so it matches the ticks at that
                 // moment.

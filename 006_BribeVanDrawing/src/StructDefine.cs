@@ -80,6 +80,9 @@ namespace BribeVan.Drawing
 		ZoomIn = 13,
 		ZoomOut = 14,
 		Fade = 15,
+		Slide5 = 16,
+		Slide6 = 17,
+		CenterSlide = 18,
 	}
 
 	public enum MzBltType

@@ -137,7 +137,7 @@ namespace BribeVan.Presentation
 		internal override void OnMzCommand(UInt32 wParam, UInt32 lParam)
 		{
 			// The control id is in the low word of wParam; for wParam 0x00030011 the id is 0x0011.
-			int id = NativeMethods.LOWORD(wParam);
+			int id = (int)NativeMethods.LOWORD(wParam);
 			// Only commands carrying this bar's id raise CurrentLetterChanged; commands for other
 			// controls are ignored here.
 			if (id == this.Id)

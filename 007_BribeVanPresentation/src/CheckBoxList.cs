@@ -87,8 +87,8 @@ namespace BribeVan.Presentation
         public CheckBoxList()
         {
             imgContainer = new ImageContainer();
-            checkedItemImg = imgContainer.LoadImageFromMzResV2(MzResV2.MZRESV2_COMMON_CHECK_CMN_CHECKBOX_CHECKED, true);
-            uncheckedItemImg = imgContainer.LoadImageFromMzResV2(MzResV2.MZRESV2_COMMON_CHECK_CMN_CHECKBOX_NORMAL, true);
+            checkedItemImg = imgContainer.LoadImageFromMzResV2(MzResV2.Png_CheckBox_Selected, true);
+            uncheckedItemImg = imgContainer.LoadImageFromMzResV2(MzResV2.Png_CheckBox_Unselected, true);
             // Item painting is routed to OnDrawItem below.
             OwnerDrawItem = true;
         }

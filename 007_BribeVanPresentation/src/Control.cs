@@ -858,7 +858,7 @@ namespace BribeVan.Presentation
 
                     // Figure out the weight, mzfc do not read style directly
                     //
-                    var weight = FontWeight.Normal;
+                    var weight = FontWeight.FW_NORMAL;
                     var style = font.Style;
 
                     // Only a style that is exactly Bold maps to bold weight; a mix such as Bold
@@ -866,11 +866,11 @@ namespace BribeVan.Presentation
                     // weight.
                     if (style == FontStyle.Bold)
                     {
-                        weight = FontWeight.Bold;
+                        weight = FontWeight.FW_BOLD;
                     }
                     else
                     {
-                        weight = FontWeight.Normal;
+                        weight = FontWeight.FW_NORMAL;
                     }
 
                     // With OwnerDraw on, the native text settings are left as they were, since the

@@ -261,7 +261,7 @@ namespace BribeVan.Presentation
             get { return base.Location; }
             // Position setters send zero for the size and pass SWP_NOSIZE so that only the
             // position changes. The getters read the base values, not the native window.
-            set { MzGridMenuSetPos(Handle, value.X, value.Y, 0, 0, Native.SWP_NOSIZE); }
+            set { MzGridMenuSetPos(Handle, value.X, value.Y, 0, 0, MzUser.SP_NOSIZE); }
         }
 
         /// <summary>
@@ -273,7 +273,7 @@ namespace BribeVan.Presentation
             get { return base.X; }
             // The unchanged coordinate comes from the base getter. If the base value lags behind
             // the native position, the other axis jumps back to the base value.
-            set { MzGridMenuSetPos(Handle, value, Y, 0, 0, Native.SWP_NOSIZE); }
+            set { MzGridMenuSetPos(Handle, value, Y, 0, 0, MzUser.SP_NOSIZE); }
         }
 
         /// <summary>
@@ -283,7 +283,7 @@ namespace BribeVan.Presentation
         public override int Y
         {
             get { return base.Y; }
-            set { MzGridMenuSetPos(Handle, X, value, 0, 0, Native.SWP_NOSIZE); }
+            set { MzGridMenuSetPos(Handle, X, value, 0, 0, MzUser.SP_NOSIZE); }
         }
 
         /// <summary>
@@ -295,7 +295,7 @@ namespace BribeVan.Presentation
             get { return base.Size; }
             // Size setters send zero for the position and pass SWP_NOMOVE so that only the size
             // changes.
-            set { MzGridMenuSetPos(Handle, 0, 0, value.Width, value.Height, Native.SWP_NOMOVE); }
+            set { MzGridMenuSetPos(Handle, 0, 0, value.Width, value.Height, MzUser.SP_NOMOVE); }
         }
 
         /// <summary>
@@ -305,7 +305,7 @@ namespace BribeVan.Presentation
         public override int Width
         {
             get { return base.Width; }
-            set { MzGridMenuSetPos(Handle, 0, 0, value, Height, Native.SWP_NOMOVE); }
+            set { MzGridMenuSetPos(Handle, 0, 0, value, Height, MzUser.SP_NOMOVE); }
         }
 
         /// <summary>
@@ -315,7 +315,7 @@ namespace BribeVan.Presentation
         public override int Height
         {
             get { return base.Height; }
-            set { MzGridMenuSetPos(Handle, 0, 0, Width, value, Native.SWP_NOMOVE); }
+            set { MzGridMenuSetPos(Handle, 0, 0, Width, value, MzUser.SP_NOMOVE); }
         }
 
         /// <summary>

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.Runtime.InteropServices;
 
 using BribeVan.Drawing;
-using BribeVan.Core.Utility;
 
 namespace BribeVan.Presentation
 {

@@ -1,8 +1,5 @@
 using System;
 using System.Drawing;
-using BribeVan.Core.WinAPI;
-using BribeVan.Core.Feature;
-using BribeVan.Core.Device;
 
 namespace BribeVan.Presentation
 {

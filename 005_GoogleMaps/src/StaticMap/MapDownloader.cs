@@ -124,7 +124,7 @@ namespace GoogleMaps.StaticMap
         {
             // On a mobile connection it tries to bring up GPRS up to 3 times and throws after the
             // third failure.
-            if (NetworkingStatus.Mobile == Networking.Status)
+            if (NetworkingStatus.Edge == Networking.Status)
             {
                 int maxRetries = 3;
 
@@ -145,7 +145,7 @@ namespace GoogleMaps.StaticMap
                 }
             }
 
-            if (NetworkingStatus.Wap == Networking.Status)
+            if (NetworkingStatus.EdgeProxy == Networking.Status)
             {
                 request.Proxy = new WebProxy("10.0.0.172", 80);
             }

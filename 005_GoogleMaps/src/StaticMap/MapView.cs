@@ -232,7 +232,7 @@ namespace GoogleMaps.StaticMap
             {
                 sb.Append(string.Format("format={0}&", this.ImageFormat.ToString().ToLower()));
             }
-            if (this.MapType != MapType.ROADMAP)
+            if (this.MapType != MapType.RoadMap)
             {
                 sb.Append(string.Format("maptype={0}&", this.MapType.ToString().ToLower()));
             }

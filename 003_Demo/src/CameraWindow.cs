@@ -1,0 +1,9 @@
+using System;
+using BribeVan.Presentation;
+
+namespace Demo
+{
+    class CameraWindow : DemoWindowBase
+    {
+    }
+}
