@@ -26,7 +26,7 @@ namespace BribeVan.Core
             StringBuilder sbDevice = new StringBuilder(128);
             // IntPtr.Zero is passed as the window handle, and the native return value is ignored,
             // so a failed read is not reported.
-            CallNotifyApiGetImeiSerialNumber2(IntPtr.Zero, sbImei, 256, sbDevice, 256);
+            CallNotifyApiGetImeiSerialNumber2(IntPtr.Zero, sbImei, 128, sbDevice, 128);
             imei = sbImei.ToString();
             serial = sbDevice.ToString();
         }
