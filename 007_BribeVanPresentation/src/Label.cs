@@ -148,11 +148,10 @@ namespace BribeVan.Presentation
             {
                 if (value != text)
                 {
-                    if (!OwnerDraw)
-                    {
-                        base.Text = value;
-                    }
-                    else
+                    // The native control is given the caption as well, owner drawn or not, so the
+                    // phone knows what the label says.
+                    base.Text = value;
+                    if (OwnerDraw)
                         text = value;
                     // Any text change re-measures, but AutoResizeControl returns at once unless
                     // AutoSize is on.
@@ -196,7 +195,7 @@ namespace BribeVan.Presentation
             Handle = UiStaticWrapperCtor(paintWinFunc);
             SetID();
             Size = new Size(WIDTH,HEIGHT);
-            // Text is then kept in the managed field, not in the base control.
+            // Text is then drawn from the managed field.
             OwnerDraw = true;
             bmpLabel = new Bitmap(WIDTH, HEIGHT);
             txtAlign = ContentAlignment.MiddleCenter;

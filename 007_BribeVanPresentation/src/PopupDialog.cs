@@ -466,14 +466,14 @@ namespace BribeVan.Presentation
                 switch (closeMode)
                 {
                     case PopupDialogCloseMode.UseSecondButton:
-                        if (Buttons.Count > 2 && uButtonID == FirstButtonId + 2)
+                        if (Buttons.Count > 1 && uButtonID == FirstButtonId + 1)
                         {
                             Close();
                             return;
                         }
                         break;
                     case PopupDialogCloseMode.UseThirdButton:
-                        if (Buttons.Count > 1 && uButtonID == FirstButtonId + 1)
+                        if (Buttons.Count > 2 && uButtonID == FirstButtonId + 2)
                         {
                             Close();
                             return;

@@ -1,7 +1,7 @@
 /* Stand-in for the phone's operating system, coredll.dll (not part of the SDK): window calls on
- * the stand-in's windows, posted messages, the clock and timers. Device contexts are handles
- * with nothing behind them: the stand-in draws nothing, so blits and fills leave them as they
- * are. libCoredll.so is the same library under the other spelling. */
+ * the stand-in's windows, posted messages, the clock and timers. There is no screen to draw
+ * on, so no device context is given out and blits and fills on one draw nothing.
+ * libCoredll.so is the same library under the other spelling. */
 #include "device.h"
 #include <pthread.h>
 #include <stdio.h>
@@ -11,14 +11,13 @@
 #include <unistd.h>
 
 #define EXPORT __attribute__((visibility("default")))
-#define SCREEN_DC ((void *)0x5DC)
 
 void close_all(void);
 
-EXPORT void *GetDC(void *hWnd) { return SCREEN_DC; }
-EXPORT void *GetWindowDC(void *hWnd) { return SCREEN_DC; }
+EXPORT void *GetDC(void *hWnd) { return NULL; }
+EXPORT void *GetWindowDC(void *hWnd) { return NULL; }
 EXPORT int32_t ReleaseDC(void *hWnd, void *hdc) { return hdc != NULL; }
-EXPORT void *CreateCompatibleDC(void *hdc) { return SCREEN_DC; }
+EXPORT void *CreateCompatibleDC(void *hdc) { return NULL; }
 EXPORT int32_t DeleteObject(void *h) { return h != NULL; }
 /* 96 pixels an inch, 16 bits a pixel, a 480 x 720 screen */
 EXPORT int32_t GetDeviceCaps(void *hdc, int index)

@@ -11,7 +11,7 @@
 #include <poll.h>
 #include <unistd.h>
 
-DeviceState device = { 1, 0xC101, 0, 0xC102, 1, 0, NULL, 0, 0, 0 };
+DeviceState device = { 2, 0xC101, 0, 0xC102, 1, 0, NULL, 0, 0, 0 };
 
 static pthread_mutex_t big;
 static pthread_once_t big_once = PTHREAD_ONCE_INIT;
@@ -487,7 +487,8 @@ int read_answer(void)
         if (!strcmp(line, "no")) return 'n';
         if (!strcmp(line, "ok")) return 'o';
         if (line[0] >= '0' && line[0] <= '9') return 1000 + atoi(line);
-        command(line);
+        /* the box on screen is modal: taps and typing do not reach the windows under it */
+        if (strncmp(line, "tap ", 4) && strncmp(line, "type ", 5)) command(line);
     }
 }
 

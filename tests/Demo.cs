@@ -1,0 +1,83 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Text;
+using System.Threading;
+
+namespace BribeVan.Tests
+{
+    /// <summary>
+    /// Runs the demo as its users start it, feeding it input lines and collecting what it prints.
+    /// A line "wait N" pauses N milliseconds before the next one.
+    /// </summary>
+    static class Demo
+    {
+        public static string Folder
+        {
+            get { return Path.GetDirectoryName(typeof(Demo).Assembly.Location); }
+        }
+
+        public static List<string> Run(params string[] input)
+        {
+            return RunIn(Path.Combine(Path.GetTempPath(), "demo-" + Guid.NewGuid().ToString("N")), input);
+        }
+
+        /// <summary>
+        /// Runs the demo with its temporary folder, where it keeps its single-instance lock, set
+        /// to tmp.
+        /// </summary>
+        public static List<string> RunIn(string tmp, params string[] input)
+        {
+            var info = new ProcessStartInfo("mono", "\"" + Path.Combine(Folder, "Demo.exe") + "\"")
+            {
+                UseShellExecute = false,
+                RedirectStandardInput = true,
+                RedirectStandardOutput = true,
+                RedirectStandardError = true,
+                StandardOutputEncoding = Encoding.UTF8,
+                WorkingDirectory = Folder,
+            };
+            info.EnvironmentVariables["TMPDIR"] = tmp;
+            Directory.CreateDirectory(tmp);
+            var lines = new List<string>();
+            using (var p = Process.Start(info))
+            {
+                p.OutputDataReceived += (s, e) => { if (e.Data != null) lock (lines) lines.Add(e.Data); };
+                p.ErrorDataReceived += (s, e) => { if (e.Data != null) lock (lines) lines.Add("stderr: " + e.Data); };
+                p.BeginOutputReadLine();
+                p.BeginErrorReadLine();
+                var stdin = new StreamWriter(p.StandardInput.BaseStream, new UTF8Encoding(false));
+                Thread.Sleep(1500);
+                try
+                {
+                    Feed(stdin, input);
+                    stdin.Close();
+                }
+                catch (IOException)
+                {
+                    // the demo ended before all its input was read
+                }
+                if (!p.WaitForExit(30000))
+                    p.Kill();
+                p.WaitForExit();
+            }
+            return lines;
+        }
+
+        static void Feed(StreamWriter stdin, string[] input)
+        {
+                foreach (var line in input)
+                {
+                    if (line.StartsWith("wait "))
+                    {
+                        Thread.Sleep(int.Parse(line.Substring(5)));
+                        continue;
+                    }
+                    stdin.WriteLine(line);
+                    stdin.Flush();
+                    Thread.Sleep(150);
+                }
+        }
+    }
+}
