@@ -204,13 +204,14 @@ namespace BribeVan.Presentation
         }
 
         /// <summary>
-        /// 以模式窗口显示，窗口关闭后返回其 DialogResult。
+        /// 以模式窗口显示，窗口关闭后释放窗口并返回其 DialogResult。
         /// </summary>
         public DialogResult ShowDialog(IMzWindow owner)
         {
             isModal = true;
             Show(owner);
             MzFormDoModal(Handle);
+            Dispose();
             return DialogResult;
         }
 

@@ -712,7 +712,7 @@ static void describe(Obj *o, char *buf, size_t n)
             if (j >= n) break;
         }
     } else if (kind2(o, "UiList", "UiList_2Wrapper"))
-        snprintf(buf, n, " selected=%d top=%d", o->sel, o->scroll / item_height(o));
+        snprintf(buf, n, "%s selected=%d top=%d", o->nitems ? "" : " items=0", o->sel, o->scroll / item_height(o));
     else if (kind2(o, "UiStatusBar", "UiProgressBar"))
         snprintf(buf, n, " value=%lld", (long long)o->value);
     else if (kind2(o, "UiButtonWrapper", "UiButton_GradientWrapper") && prop_get(o, "UiButtonWrapperButtonMode#1", 0) == 1)

@@ -186,9 +186,9 @@ EXPORT void *ShellNotifyMsgMzSetUserNotification(void *h, Notification *n)
     if (n->flags & 4) strcat(what, " vibrate");
     if (n->flags & 0x20) strcat(what, " dialog");
     if (n->flags & 8) strcat(what, " image");
-    say("notification:%s%s%s%s%s%s%s%s", what, *n->title ? " title=" : "", n->title, *n->tip ? " tip=" : "", n->tip,
-        *n->sound ? " sound=" : "", n->sound, *n->image_small ? " image=" : "");
-    if (*n->image_small) say("notification image: %s", n->image_small);
+    say("notification:%s%s%s%s%s%s%s%s%s%s%s%s%s", what, *n->title ? " title=" : "", n->title, *n->tip ? " tip=" : "", n->tip,
+        *n->default_button ? " buttons=" : "", n->default_button, *n->custom_button ? "/" : "", n->custom_button,
+        *n->sound ? " sound=" : "", n->sound, *n->image_small ? " image=" : "", n->image_small);
     return h ? h : (void *)(0x7000 + ++next);
 }
 EXPORT int32_t ShellNotifyMsgMzClearUserNotification(void *h)
