@@ -48,7 +48,9 @@ namespace BribeVan.Tests
                 p.BeginOutputReadLine();
                 p.BeginErrorReadLine();
                 var stdin = new StreamWriter(p.StandardInput.BaseStream, new UTF8Encoding(false));
-                Thread.Sleep(1500);
+                // the input starts once the main window shows, as a user starts using it then
+                for (int i = 0; i < 200 && lines.Count == 0; i++)
+                    Thread.Sleep(100);
                 try
                 {
                     Feed(stdin, input);
