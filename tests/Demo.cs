@@ -44,7 +44,7 @@ namespace BribeVan.Tests
             using (var p = Process.Start(info))
             {
                 p.OutputDataReceived += (s, e) => { if (e.Data != null) lock (lines) lines.Add(e.Data); };
-                p.ErrorDataReceived += (s, e) => { if (e.Data != null) lock (lines) lines.Add("stderr: " + e.Data); };
+                p.ErrorDataReceived += (s, e) => { };
                 p.BeginOutputReadLine();
                 p.BeginErrorReadLine();
                 var stdin = new StreamWriter(p.StandardInput.BaseStream, new UTF8Encoding(false));

@@ -229,6 +229,13 @@ EXPORT int32_t MzSetDailyDoModal(void *p)
     return a == 'o' || a == 'y' ? 1 : 2;
 }
 
+EXPORT int32_t MzSetDailyMaxDaysInMonth(void *p, int month, int year)
+{
+    static const int days[] = { 31, 28, 31, 30, 31, 30, 31, 31, 30, 31, 30, 31 };
+    if (month < 1 || month > 12) return 0;
+    return days[month - 1] + (month == 2 && ((year % 4 == 0 && year % 100 != 0) || year % 400 == 0));
+}
+
 /* ---- grid menu: an overlay above its window's bottom bar ---- */
 EXPORT void *MzGridMenuCtor(void) { return obj_new("MzGridMenu"); }
 EXPORT void MzGridMenuSetPos(void *p, int x, int y, int w, int h, uint32_t flags)
@@ -513,10 +520,13 @@ EXPORT int32_t UiButtonBarCalcIndexOfPos(void *p, int x, int y)
     return prop_get(o, "UiButtonBarBarType#1", 0) == 1 ? y * o->nitems / o->h : x * o->nitems / o->w;
 }
 
+/* The icon bar starts with four buttons and none highlighted. */
+EXPORT int32_t UiToolbar_IconGetButtonCount(void *p) { return (int32_t)prop_get(obj_of(p), "UiToolbar_IconButtonCount#1", 4); }
+EXPORT int32_t UiToolbar_IconGetHighLightButton(void *p) { return (int32_t)prop_get(obj_of(p), "UiToolbar_IconHightLightButton#1", -1); }
 EXPORT int32_t UiToolbar_IconCalcIndexOfPos(void *p, int x, int y)
 {
     Obj *o = obj_of(p);
-    int n = (int)prop_get(o, "UiToolbar_IconButtonCount#1", 0);
+    int n = UiToolbar_IconGetButtonCount(p);
     if (n <= 0 || x < 0 || x >= o->w) return -1;
     return x * n / o->w;
 }

@@ -847,23 +847,11 @@ EXPORT void * UiToolbar_IconCtor(void)
     return o;
 }
 
-EXPORT int32_t UiToolbar_IconGetButtonCount(void *pObj)
-{
-    Obj *o = obj_of(pObj);
-    return (int32_t)prop_get(o, "UiToolbar_IconButtonCount#1", 0);
-}
-
 EXPORT int32_t UiToolbar_IconGetButtonHighLightGrade(void *pObj, int32_t nIndex)
 {
     Obj *o = obj_of(pObj);
     char k[96]; snprintf(k, sizeof k, "UiToolbar_IconButtonHighLightGrade@%d", (int)nIndex);
     return (int32_t)prop_get(o, k, 0);
-}
-
-EXPORT int32_t UiToolbar_IconGetHighLightButton(void *pObj)
-{
-    Obj *o = obj_of(pObj);
-    return (int32_t)prop_get(o, "UiToolbar_IconHighLightButton#1", 0);
 }
 
 EXPORT int32_t UiToolbar_IconGetIconBarType(void *pObj)
@@ -1187,14 +1175,6 @@ EXPORT int32_t MzSetDailyIsEnableChangeItemData(void *pObj)
 {
     Obj *o = obj_of(pObj);
     return (int32_t)prop_get(o, "MzDailyChangeItemData#1", 0);
-}
-
-EXPORT int32_t MzSetDailyMaxDaysInMonth(void *pObj, int32_t iMonyhs, int32_t Years)
-{
-    Obj *o = obj_of(pObj);
-    prop_set(o, "MzDailyMaxDaysInMonth#1", (int64_t)iMonyhs);
-    prop_set(o, "MzDailyMaxDaysInMonth#2", (int64_t)Years);
-    return 1;
 }
 
 EXPORT void MzSetDailySetEnableChangeItemData(void *pObj, int32_t bSetFlag)
