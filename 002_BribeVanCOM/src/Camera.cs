@@ -222,10 +222,10 @@ namespace BribeVan.COM
                 {
                     camera.UnInitDevice();
                 }
-                // Both references point at the same COM object, so each wrapper reference is
-                // released.
-                Marshal.ReleaseComObject(device);
-                Marshal.ReleaseComObject(camera); 
+                // Both references point at the same COM object, so it is released once; a device
+                // that is not a COM object has nothing to release.
+                if (Marshal.IsComObject(device))
+                    Marshal.ReleaseComObject(device);
                 device = null; 
                 camera = null; 
             }
