@@ -29,6 +29,20 @@ namespace BribeVan.Tests
         /// </summary>
         public static List<string> RunIn(string tmp, params string[] input)
         {
+            return RunWith(tmp, null, input);
+        }
+
+        /// <summary>
+        /// Runs the demo with its web requests sent to the map server stand-in at proxy, as the
+        /// start script does.
+        /// </summary>
+        public static List<string> RunWithProxy(string proxy, params string[] input)
+        {
+            return RunWith(Path.Combine(Path.GetTempPath(), "demo-" + Guid.NewGuid().ToString("N")), proxy, input);
+        }
+
+        static List<string> RunWith(string tmp, string proxy, string[] input)
+        {
             var info = new ProcessStartInfo("mono", "\"" + Path.Combine(Folder, "Demo.exe") + "\"")
             {
                 UseShellExecute = false,
@@ -39,6 +53,8 @@ namespace BribeVan.Tests
                 WorkingDirectory = Folder,
             };
             info.EnvironmentVariables["TMPDIR"] = tmp;
+            if (proxy != null)
+                info.EnvironmentVariables["http_proxy"] = proxy;
             Directory.CreateDirectory(tmp);
             var lines = new List<string>();
             using (var p = Process.Start(info))

@@ -11,7 +11,7 @@ namespace GoogleMaps
     public class LatitudeOutOfRangeException : Exception
     {
         public LatitudeOutOfRangeException()
-            : base("您输入的纬度超出范围。纬度范围：0~180°") { }
+            : base("您输入的纬度超出范围。纬度范围：-90~90°") { }
     }
 
     /// <summary>
@@ -56,8 +56,8 @@ namespace GoogleMaps
             {
                 if (value != latitude)
                 {
-                    //纬度最大值：180，最小值：-180
-                    if (value < -180 || value > 180)
+                    //纬度最大值：90，最小值：-90
+                    if (value < -90 || value > 90)
                     {
                         throw new LatitudeOutOfRangeException();
                     }
@@ -76,10 +76,11 @@ namespace GoogleMaps
         public int LatitudeE6 { get { return (int)(Latitude * 1000000); } }
 
         /// <summary>
-        /// Longitude comes first here, and the numbers use the current culture's decimal separator.
+        /// Latitude comes first, as the map service reads it, and the numbers use the current
+        /// culture's decimal separator.
         /// </summary>
         public override string ToString()
-        { return string.Format("{0},{1}", Longitude, Latitude); }
+        { return string.Format("{0},{1}", Latitude, Longitude); }
 
         public string ToStringE6()
         { return string.Format("{0},{1}", LongitudeE6, LatitudeE6); }

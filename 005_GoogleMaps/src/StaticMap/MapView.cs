@@ -227,10 +227,11 @@ namespace GoogleMaps.StaticMap
             }
             sb.Append(string.Format("zoom={0}&", this.ZoomLevel));
             sb.Append(string.Format("size={0}x{1}&", this.Width, this.Height));
-            // PNG8 and ROADMAP are left out because they are the Static Maps defaults.
+            // PNG8 and ROADMAP are left out because they are the Static Maps defaults; the format is
+            // written as the service names it, e.g. "jpg-baseline".
             if (this.ImageFormat != MapImageFormat.PNG8)
             {
-                sb.Append(string.Format("format={0}&", this.ImageFormat.ToString().ToLower()));
+                sb.Append(string.Format("format={0}&", this.ImageFormat.ToString().ToLower().Replace('_', '-')));
             }
             if (this.MapType != MapType.RoadMap)
             {
