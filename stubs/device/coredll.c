@@ -1,6 +1,8 @@
 /* Stand-in for the phone's operating system, coredll.dll (not part of the SDK): window calls on
  * the stand-in's windows, posted messages, the clock and timers. There is no screen to draw
- * on, so no device context is given out and blits and fills on one draw nothing.
+ * on, so no device context is given out. A device context that the program takes from a
+ * System.Drawing Graphics (under Mono, the GDI+ graphics itself) gets gradient fills drawn for
+ * real through libgdiplus; blits draw nothing.
  * libCoredll.so is the same library under the other spelling. */
 #include "device.h"
 #include <pthread.h>
@@ -9,6 +11,7 @@
 #include <string.h>
 #include <time.h>
 #include <unistd.h>
+#include <dlfcn.h>
 
 #define EXPORT __attribute__((visibility("default")))
 
@@ -34,7 +37,44 @@ EXPORT uint32_t SetBkColor(void *hdc, int color) { return hdc ? 0 : 0xFFFFFFFFu;
 EXPORT int32_t SetBkMode(void *hdc, int mode) { return hdc ? 1 : 0; }
 EXPORT int32_t AlphaBlend(void *d, int x, int y, int w, int h, void *s, int sx, int sy, int sw, int sh, uint32_t blend) { return d && s; }
 EXPORT int32_t BitBlt(void *d, int x, int y, int w, int h, void *s, int sx, int sy, uint32_t rop) { return d && s; }
-EXPORT int32_t GradientFill(void *hdc, void *v, uint32_t nv, void *m, uint32_t nm, uint32_t mode) { return hdc && nv >= 2 && nm >= 1; }
+typedef struct { int32_t x, y; uint16_t red, green, blue, alpha; } TriVertex;
+typedef struct { uint32_t upper_left, lower_right; } GradientRect;
+typedef struct { int x, y; } PointI;
+/* Rectangles only (mode 0 across, 1 down); each colour channel's high byte is the colour. */
+EXPORT int32_t GradientFill(void *hdc, TriVertex *v, uint32_t nv, GradientRect *m, uint32_t nm, uint32_t mode)
+{
+    static void *gdiplus;
+    int (*line_brush)(PointI *, PointI *, uint32_t, uint32_t, int, void **);
+    int (*fill)(void *, void *, int, int, int, int);
+    int (*free_brush)(void *);
+    /* the graphics is held by the caller for as long as it holds the device context */
+    int (*release_dc)(void *, void *), (*get_dc)(void *, void **);
+    if (!hdc || nv < 2 || nm < 1 || mode > 1) return 0;
+    if (!gdiplus && !(gdiplus = dlopen("libgdiplus.so.0", RTLD_NOW))) return 0;
+    line_brush = dlsym(gdiplus, "GdipCreateLineBrushI");
+    fill = dlsym(gdiplus, "GdipFillRectangleI");
+    free_brush = dlsym(gdiplus, "GdipDeleteBrush");
+    release_dc = dlsym(gdiplus, "GdipReleaseDC");
+    get_dc = dlsym(gdiplus, "GdipGetDC");
+    if (!line_brush || !fill || !free_brush || !release_dc || !get_dc) return 0;
+    if (release_dc(hdc, hdc)) return 0;
+    int ok = 1;
+    for (uint32_t i = 0; i < nm; i++) {
+        if (m[i].upper_left >= nv || m[i].lower_right >= nv) { ok = 0; break; }
+        TriVertex *a = &v[m[i].upper_left], *b = &v[m[i].lower_right];
+        PointI p1 = { a->x, a->y }, p2 = { mode ? a->x : b->x, mode ? b->y : a->y };
+        uint32_t c1 = 0xFF000000u | (a->red >> 8) << 16 | (a->green >> 8) << 8 | a->blue >> 8;
+        uint32_t c2 = 0xFF000000u | (b->red >> 8) << 16 | (b->green >> 8) << 8 | b->blue >> 8;
+        void *brush = NULL;
+        if (line_brush(&p1, &p2, c1, c2, 0, &brush) || !brush) { ok = 0; break; }
+        ok = !fill(hdc, brush, a->x, a->y, b->x - a->x, b->y - a->y);
+        free_brush(brush);
+        if (!ok) break;
+    }
+    void *again;
+    get_dc(hdc, &again);
+    return ok;
+}
 EXPORT int32_t SetBitmapBits(void *bmp, uint32_t n, void *bits) { return bmp ? (int32_t)n : 0; }
 
 EXPORT void QueryPerformanceFrequency(int64_t *f) { *f = 1000000000; }
@@ -141,6 +181,5 @@ EXPORT void *SetParent(void *child, void *parent)
     Obj *c = obj_of(child), *p = obj_of(parent);
     void *old = c ? c->parent : NULL;
     if (c && p) obj_add_child(p, c);
-    if (!c && p) say("hosted window shown in: %s", p->text ? "window" : "window");
     return old;
 }

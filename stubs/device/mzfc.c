@@ -63,16 +63,14 @@ EXPORT void MzFormEndModal(void *p, uint32_t ret) { Obj *o = obj_of(p); o->resul
 /* ---- the program ---- */
 EXPORT int32_t MzAppActivatePreviousInstance(const wchar *name)
 {
-    static int held = -1;
+    /* the first instance keeps its lock file open, and so holds the name, until it ends */
     char *n = utf8(name), path[512];
     const char *dir = getenv("TMPDIR");
     snprintf(path, sizeof path, "%s/%s.instance", dir && *dir ? dir : "/tmp", n);
     int fd = open(path, O_RDWR | O_CREAT, 0666);
     int running = fd >= 0 && flock(fd, LOCK_EX | LOCK_NB) != 0;
     if (running) { say("already running: %s, brought to the front", n); close(fd); }
-    else held = fd;
     free(n);
-    (void)held;
     return running;
 }
 EXPORT void MzAppRun(void) { run_loop(NULL); }
