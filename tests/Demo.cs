@@ -9,7 +9,8 @@ namespace BribeVan.Tests
 {
     /// <summary>
     /// Runs the demo as its users start it, feeding it input lines and collecting what it prints.
-    /// A line "wait N" pauses N milliseconds before the next one.
+    /// A line "wait N" pauses N milliseconds before the next one; "x windows" adds a line
+    /// "x window: TITLE" for each named window on the X screen; "kill" ends the demo there.
     /// </summary>
     static class Demo
     {
@@ -69,7 +70,7 @@ namespace BribeVan.Tests
                     Thread.Sleep(100);
                 try
                 {
-                    Feed(stdin, input);
+                    Feed(p, stdin, input, lines);
                     stdin.Close();
                 }
                 catch (IOException)
@@ -83,10 +84,35 @@ namespace BribeVan.Tests
             return lines;
         }
 
-        static void Feed(StreamWriter stdin, string[] input)
+        static IEnumerable<string> XWindows()
+        {
+            var info = new ProcessStartInfo("xwininfo", "-root -tree") { UseShellExecute = false, RedirectStandardOutput = true };
+            using (var p = Process.Start(info))
+            {
+                foreach (var line in p.StandardOutput.ReadToEnd().Split('\n'))
+                {
+                    int start = line.IndexOf('"'), end = line.LastIndexOf('"');
+                    if (start >= 0 && end > start)
+                        yield return "x window: " + line.Substring(start + 1, end - start - 1);
+                }
+            }
+        }
+
+        static void Feed(Process demo, StreamWriter stdin, string[] input, List<string> lines)
         {
                 foreach (var line in input)
                 {
+                    if (line == "kill")
+                    {
+                        demo.Kill();
+                        return;
+                    }
+                    if (line == "x windows")
+                    {
+                        lock (lines)
+                            lines.AddRange(XWindows());
+                        continue;
+                    }
                     if (line.StartsWith("wait "))
                     {
                         Thread.Sleep(int.Parse(line.Substring(5)));

@@ -93,5 +93,16 @@ namespace BribeVan.Tests
             var counts = output.Where(l => l.StartsWith("message box: [消息]")).ToArray();
             Assert.Equal(new[] { "message box: [消息] 您选择了[1]个列表项 (OK)", "message box: [消息] 您选择了[0]个列表项 (OK)" }, counts);
         }
+
+        [Fact]
+        public void WinFormsControlsAreHostedAndAnswerTaps()
+        {
+            // the hosted panel is at 50,50: 文件选择框 on top, then the button, then the text box
+            var output = Demo.Run("tap 360 760", "wait 1500", "tap 200 170", "ok", "tap 200 90", "wait 2000", "x windows", "kill");
+            Assert.Contains("message box: [Winform控件] 俺是Winform按钮 (OK)", output);
+            Assert.Contains("x window: 我是WinForm文本框", output);
+            Assert.Contains("x window: Open", output);
+            Assert.Contains("x window: Cancel", output);
+        }
     }
 }

@@ -13,11 +13,18 @@ namespace BribeVan.Presentation
     {
         private static uint homeKeyMessage;
 
+        /// <summary>
+        /// Kept for as long as the program runs, since the native loop calls it while it waits.
+        /// </summary>
+        private static MzAppIdleFunc onIdle = new MzAppIdleFunc(System.Windows.Forms.Application.DoEvents);
+
+        private delegate void MzAppIdleFunc();
+
         [DllImport("MZFCWrapper.dll")]
         private static extern bool MzAppActivatePreviousInstance([MarshalAs(UnmanagedType.LPWStr)] string name);
 
         [DllImport("MZFCWrapper.dll")]
-        private static extern void MzAppRun();
+        private static extern void MzAppRun(MzAppIdleFunc onIdle);
 
         /// <summary>
         /// 获取应用程序的主窗口；Run 之前为 null。
@@ -55,13 +62,14 @@ namespace BribeVan.Presentation
         }
 
         /// <summary>
-        /// Shows the main window and runs the message loop until Exit.
+        /// Shows the main window and runs the message loop until Exit. While the loop waits, the
+        /// Windows Forms controls hosted in the windows get their messages too.
         /// </summary>
         public static void Run(Form mainWindow)
         {
             MainWindow = mainWindow;
             mainWindow.Show(null);
-            MzAppRun();
+            MzAppRun(onIdle);
             mainWindow.Dispose();
         }
 

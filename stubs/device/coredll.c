@@ -165,15 +165,14 @@ EXPORT void *SetActiveWindow(void *hWnd)
     Obj *old = win_top();
     return SetForegroundWindow(hWnd) ? old : NULL;
 }
-/* Windows of the host (such as a Windows Forms panel) are not the stand-in's: they keep their
- * own place, and the call succeeds. */
+/* A window of the host program (a Windows Forms control, under X) can be given one of the
+ * stand-in's windows as parent: it is then shown at its place in that window. */
 EXPORT int32_t SetWindowPos(void *hWnd, void *after, int x, int y, int w, int h, uint32_t flags)
 {
     Obj *o = obj_of(hWnd);
-    if (o) {
-        if (!(flags & 2)) { o->x = x; o->y = y; }
-        if (!(flags & 1)) { o->w = w; o->h = h; }
-    }
+    if (!o) return host_place((unsigned long)hWnd, x, y, w, h);
+    if (!(flags & 2)) { o->x = x; o->y = y; }
+    if (!(flags & 1)) { o->w = w; o->h = h; }
     return 1;
 }
 EXPORT void *SetParent(void *child, void *parent)
@@ -181,5 +180,6 @@ EXPORT void *SetParent(void *child, void *parent)
     Obj *c = obj_of(child), *p = obj_of(parent);
     void *old = c ? c->parent : NULL;
     if (c && p) obj_add_child(p, c);
+    else if (!c && p) host_window(p, (unsigned long)child);
     return old;
 }

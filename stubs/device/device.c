@@ -10,6 +10,7 @@
 #include <string.h>
 #include <poll.h>
 #include <unistd.h>
+#include <dlfcn.h>
 
 DeviceState device = { 2, 0xC101, 0, 0xC102, 1, 0, NULL, 0, 0, 0 };
 
@@ -319,11 +320,13 @@ static void origin(Obj *c, int *x, int *y)
 
 Obj *focused;
 UiHooks ui;
+static int host_tap(Obj *w, int x, int y);
 
 static void tap(int x, int y)
 {
     Obj *w = win_top();
     if (!w) return;
+    if (host_tap(w, x, y)) return;
     int took = ui.tap_window ? ui.tap_window(w, x, y) : 0;
     if (took > 0) return;
     /* a window under a menu overlay gets the taps outside the overlay */
@@ -405,13 +408,74 @@ static int fill(int wait)
     inlen += r;
     return 1;
 }
+static void (*idle)(void);
+void set_idle(void (*f)(void)) { idle = f; }
+
+/* Waits for the next line; meanwhile the program's own message queue runs. */
 static int read_line(char *buf, size_t n)
 {
     for (;;) {
         if (take_line(buf, n)) return 1;
         if (eof) return 0;
-        fill(1);
+        struct pollfd pf = { 0, POLLIN, 0 };
+        if (!idle || poll(&pf, 1, 50) > 0) fill(1);
+        else idle();
     }
+}
+
+/* ---- windows of the host program (Windows Forms under X) ---- */
+typedef void *(*XOpenDisplayFn)(const char *);
+static void *x11, *xtst, *dpy;
+static int x11_open(void)
+{
+    if (dpy) return 1;
+    if (!(x11 = dlopen("libX11.so.6", RTLD_NOW)) || !(xtst = dlopen("libXtst.so.6", RTLD_NOW))) return 0;
+    dpy = ((XOpenDisplayFn)dlsym(x11, "XOpenDisplay"))(NULL);
+    return dpy != NULL;
+}
+
+void host_window(Obj *w, unsigned long xid)
+{
+    if (w) w->hosted = xid;
+}
+
+/* The host's window is lifted out of its hidden parent onto the screen, where the phone's
+ * window shows it. */
+int host_place(unsigned long xid, int x, int y, int width, int height)
+{
+    Obj *w = NULL;
+    lock();
+    for (int i = 0; i < nobjs; i++) if (objs[i]->hosted == xid) w = objs[i];
+    unlock();
+    if (!w || !x11_open()) return 0;
+    unsigned long root, parent, *kids = NULL;
+    unsigned int n;
+    int (*query)(void *, unsigned long, unsigned long *, unsigned long *, unsigned long **, unsigned int *) = dlsym(x11, "XQueryTree");
+    int (*reparent)(void *, unsigned long, unsigned long, int, int) = dlsym(x11, "XReparentWindow");
+    int (*raise)(void *, unsigned long) = dlsym(x11, "XMapRaised");
+    int (*sync)(void *, int) = dlsym(x11, "XSync");
+    if (!query(dpy, xid, &root, &parent, &kids, &n)) return 0;
+    ((int (*)(void *))dlsym(x11, "XFree"))(kids);
+    w->hx = x; w->hy = y; w->hw = width; w->hh = height;
+    reparent(dpy, parent != root ? parent : xid, root, w->x + x, w->y + y);
+    raise(dpy, parent != root ? parent : xid);
+    sync(dpy, 0);
+    return 1;
+}
+
+/* A tap on a host window is a click of the pointer there, which the host's own loop takes. */
+static int host_tap(Obj *w, int x, int y)
+{
+    if (!w->hosted || x < w->hx || y < w->hy || x >= w->hx + w->hw || y >= w->hy + w->hh || !x11_open()) return 0;
+    int (*motion)(void *, int, int, int, unsigned long) = dlsym(xtst, "XTestFakeMotionEvent");
+    int (*button)(void *, unsigned int, int, unsigned long) = dlsym(xtst, "XTestFakeButtonEvent");
+    int (*sync)(void *, int) = dlsym(x11, "XSync");
+    motion(dpy, -1, w->x + x, w->y + y, 0);
+    button(dpy, 1, 1, 0);
+    button(dpy, 1, 0, 0);
+    sync(dpy, 0);
+    for (int i = 0; i < 10 && idle; i++) { usleep(20000); idle(); }
+    return 1;
 }
 
 /* Closes every open window, as when the program ends. */

@@ -40,6 +40,9 @@ struct Obj {
     int is_window, shown, modal, done, autoexit;
     uint32_t result;
     Obj *owner, *view;
+    /* a window of the host program (a Windows Forms control) shown in this window */
+    unsigned long hosted;
+    int hx, hy, hw, hh;
 };
 
 /* objects */
@@ -79,6 +82,11 @@ void run_loop(Obj *modal);
 void quit_all(void);
 int quitting(void);
 void deliver(Obj *w, uint32_t msg, uint32_t wp, uint32_t lp);
+/* what the program does while it waits for the user (its own message queue) */
+void set_idle(void (*idle)(void));
+/* windows of the host program placed in a window of the phone */
+void host_window(Obj *w, unsigned long xid);
+int host_place(unsigned long xid, int x, int y, int width, int height);
 
 /* what the UI layer adds: how a window takes a tap, the command a tapped control sends and
  * what screen prints of a control; set by libMZFCWrapper when it loads */

@@ -73,7 +73,7 @@ EXPORT int32_t MzAppActivatePreviousInstance(const wchar *name)
     free(n);
     return running;
 }
-EXPORT void MzAppRun(void) { run_loop(NULL); }
+EXPORT void MzAppRun(void (*idle)(void)) { set_idle(idle); run_loop(NULL); }
 
 static const char *answer_names(uint32_t buttons) { return buttons == 4 ? "Yes/No" : "OK"; }
 EXPORT uint32_t MzMessageBoxShow(void *owner, const wchar *text, const wchar *caption, uint32_t buttons)

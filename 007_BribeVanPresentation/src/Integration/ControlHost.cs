@@ -144,6 +144,9 @@ namespace BribeVan.Presentation.Integration
 				NativeMethods.SetParent(hostContainer.Handle, OwnerForm.HWnd);
 				NativeMethods.SetWindowPos(hostContainer.Handle, new IntPtr(0), hostContainer.Location, hostContainer.Size);
 				hostContainer.Show();
+				// The container's handle was made above, before it was shown, so its children's
+				// windows are made here.
+				hostContainer.CreateControl();
 			}
 		}
 
