@@ -86,8 +86,11 @@ namespace BribeVan.Tests
         [Fact]
         public void ToastShowsItsTextForFiveSeconds()
         {
-            var output = Demo.Run("tap 360 612");
+            var output = Demo.Run("tap 360 612", "screen");
             Assert.Contains("toast: 啊哈！Toast！ (5000 ms)", output);
+            // the tap's command reached that one button: no other launcher button acted
+            Assert.Equal(new[] { "window shown: MainWindow", "toast: 啊哈！Toast！ (5000 ms)", "window MzForm \"MainWindow\"" },
+                output.Where(l => !l.StartsWith("  ")).Take(3));
         }
     }
 }
