@@ -15,8 +15,6 @@
 
 #define EXPORT __attribute__((visibility("default")))
 
-void close_all(void);
-
 EXPORT void *GetDC(void *hWnd) { return NULL; }
 EXPORT void *GetWindowDC(void *hWnd) { return NULL; }
 EXPORT int32_t ReleaseDC(void *hWnd, void *hdc) { return hdc != NULL; }

@@ -540,8 +540,7 @@ void run_loop(Obj *modal)
     }
 }
 
-/* The answer to a message box or menu on screen: 'y', 'n', 'o', a number, or 0 at the end of
- * input. Other commands in between still run. */
+/* The answer to a message box or menu on screen; other commands in between still run. */
 int read_answer(void)
 {
     char line[4096];

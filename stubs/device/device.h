@@ -79,6 +79,12 @@ Obj *win_top(void);
 void post(Obj *w, uint32_t msg, uint32_t wp, uint32_t lp);
 void post_all(uint32_t msg, uint32_t wp, uint32_t lp);
 void run_loop(Obj *modal);
+/* the answer to a box or menu on screen: 'y', 'n', 'o', 1000 + a number, or 0 at the end */
+int read_answer(void);
+/* runs one input line that has already arrived, without waiting */
+int poll_input(void);
+void close_all(void);
+extern Obj *focused;
 void quit_all(void);
 int quitting(void);
 void deliver(Obj *w, uint32_t msg, uint32_t wp, uint32_t lp);

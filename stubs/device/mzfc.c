@@ -13,10 +13,6 @@
 #define EXPORT __attribute__((visibility("default")))
 typedef struct { uint32_t c[8]; } GradientColor;
 
-extern Obj *focused;
-int read_answer(void);
-void close_all(void);
-int poll_input(void);
 
 static int kind(Obj *o, const char *k) { return o && !strcmp(o->kind, k); }
 static int kind2(Obj *o, const char *a, const char *b) { return kind(o, a) || kind(o, b); }
@@ -743,7 +739,6 @@ static void describe(Obj *o, char *buf, size_t n)
 
 static void describe_window(Obj *w)
 {
-    char buttons[1024];
     if (kind2(w, "MzPopupDialog", "MzPopupProgress") && w->nitems) {
         for (int i = 0; i < w->nitems; i++) {
             char *t = utf8(w->items[i]);
@@ -759,7 +754,6 @@ static void describe_window(Obj *w)
             free(t);
         }
     }
-    (void)buttons;
 }
 
 __attribute__((constructor)) static void hook_up(void)

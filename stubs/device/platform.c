@@ -11,9 +11,9 @@
 
 static struct {
     int lux_open, backlight_on, backlight_level, vibrate, fly, wifi, bt_on, gprs, lock, topbar, sip_open;
-    uint32_t sip_mode, sip_height, missed_calls, network;
+    uint32_t sip_mode, sip_height, missed_calls;
     char bt_name[256];
-} dev = { 0, 1, 5, 0, 0, 1, 0, 0, 0, 1, 0, 524287u, 0, 2, 2 };
+} dev = { 0, 1, 5, 0, 0, 1, 0, 0, 0, 1, 0, 524287u, 0, 2 };
 
 static const char *IMEI = "860000000000015";
 static const char *SERIAL = "M8SN00001234";
