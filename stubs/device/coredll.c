@@ -169,8 +169,7 @@ EXPORT int32_t SetWindowPos(void *hWnd, void *after, int x, int y, int w, int h,
 {
     Obj *o = obj_of(hWnd);
     if (!o) return host_place((unsigned long)hWnd, x, y, w, h);
-    if (!(flags & 2)) { o->x = x; o->y = y; }
-    if (!(flags & 1)) { o->w = w; o->h = h; }
+    obj_set_pos(o, x, y, w, h, flags);
     return 1;
 }
 EXPORT void *SetParent(void *child, void *parent)

@@ -147,6 +147,12 @@ void obj_dispose(Obj *o)
     unlock();
 }
 
+void obj_set_pos(Obj *o, int x, int y, int w, int h, uint32_t flags)
+{
+    if (!(flags & 2)) { o->x = x; o->y = y; }
+    if (!(flags & 1)) { o->w = w; o->h = h; }
+}
+
 void obj_set_text(Obj *o, const wchar *s)
 {
     if (!o) return;

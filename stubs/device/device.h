@@ -51,6 +51,8 @@ Obj *obj_of(void *p);
 void obj_add_child(Obj *o, Obj *c);
 void obj_remove_child(Obj *o, Obj *c);
 void obj_dispose(Obj *o);
+/* flags as the phone's: 1 keeps the size, 2 keeps the place */
+void obj_set_pos(Obj *o, int x, int y, int w, int h, uint32_t flags);
 void obj_set_text(Obj *o, const wchar *s);
 int obj_add_item(Obj *o, const wchar *s, int id);
 void obj_remove_item(Obj *o, int i);

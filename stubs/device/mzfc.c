@@ -232,12 +232,7 @@ EXPORT int32_t MzSetDailyMaxDaysInMonth(void *p, int month, int year)
 
 /* ---- grid menu: an overlay above its window's bottom bar ---- */
 EXPORT void *MzGridMenuCtor(void) { return obj_new("MzGridMenu"); }
-EXPORT void MzGridMenuSetPos(void *p, int x, int y, int w, int h, uint32_t flags)
-{
-    Obj *o = obj_of(p);
-    if (!(flags & 2)) { o->x = x; o->y = y; }
-    if (!(flags & 1)) { o->w = w; o->h = h; }
-}
+EXPORT void MzGridMenuSetPos(void *p, int x, int y, int w, int h, uint32_t flags) { obj_set_pos(obj_of(p), x, y, w, h, flags); }
 EXPORT int32_t MzGridMenuAppendMenuItem(void *p, int id, const wchar *text, void *img, void *imgPressed) { obj_add_item(obj_of(p), text, id); return 1; }
 EXPORT int32_t MzGridMenuModifyMenuItem(void *p, int id, const wchar *text, void *img, void *imgPressed)
 {
@@ -257,7 +252,7 @@ EXPORT int32_t MzGridMenuTrackGridMenuDialog(void *p, void *hWnd, int bottom, in
     char line[1024];
     list_buttons(o, line, sizeof line);
     o->owner = w;
-    o->autoexit = endSelect;
+    prop_set(o, "endselect", endSelect);
     o->min = (w ? w->h : 688) - bottom - MzGridMenuCalcContentHeight(p);
     o->max = (w ? w->h : 688) - bottom;
     o->shown = 1;
@@ -297,7 +292,7 @@ EXPORT int32_t MzPopupProgressStartProgress(void *p, void *owner, int32_t cancel
     o->is_window = 1;
     o->shown = 1;
     o->done = 0;
-    o->autoexit = command;
+    prop_set(o, "command", command);
     win_push(o);
     say("progress shown: %s %lld/%lld [%s]", t, (long long)o->value, (long long)o->max, buttons);
     free(t);
@@ -319,7 +314,7 @@ EXPORT int32_t MzPopupProgressKillProgress(void *p)
 }
 
 /* ---- plain windows ---- */
-EXPORT void UiWinSetPos(void *p, int x, int y, int w, int h, uint32_t flag) { MzGridMenuSetPos(p, x, y, w, h, flag); }
+EXPORT void UiWinSetPos(void *p, int x, int y, int w, int h, uint32_t flag) { obj_set_pos(obj_of(p), x, y, w, h, flag); }
 EXPORT int32_t UiWinGetPosX(void *p) { return obj_of(p)->x; }
 EXPORT int32_t UiWinGetPosY(void *p) { return obj_of(p)->y; }
 EXPORT int32_t UiWinGetWidth(void *p) { return obj_of(p)->w; }
@@ -648,7 +643,7 @@ static int tap_window(Obj *w, int x, int y)
         if (i >= w->nitems) return 1;
         Obj *owner = w->owner;
         int id = w->itemids[i];
-        if (w->autoexit) MzGridMenuEndGridMenu(w);
+        if (prop_get(w, "endselect", 0)) MzGridMenuEndGridMenu(w);
         deliver(owner, MZ_WM_COMMAND, (uint32_t)id, 0);
         return 1;
     }
@@ -660,7 +655,7 @@ static int tap_window(Obj *w, int x, int y)
         if ((i = bottom_button(w, x, y)) >= 0) {
             prop_set(w, "select", w->itemids[i]);
             w->done = 1;
-            if (w->autoexit) post(w->owner, MZ_WM_COMMAND, (uint32_t)w->itemids[i], 0);
+            if (prop_get(w, "command", 0)) post(w->owner, MZ_WM_COMMAND, (uint32_t)w->itemids[i], 0);
         }
         return 1;
     }
