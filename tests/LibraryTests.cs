@@ -214,6 +214,7 @@ namespace BribeVan.Tests
             using (var bitmap = new Bitmap(40, 40))
             using (var g = Graphics.FromImage(bitmap))
             {
+                MzGraphicsAPI.DrawControl(g, new Rectangle(0, 0, 40, 40), 0, 0);
                 g.Clear(Color.White);
                 using (var red = new Bitmap(10, 10))
                 {

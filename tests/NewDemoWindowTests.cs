@@ -70,6 +70,7 @@ namespace BribeVan.Tests
             var pages = output.Where(l => l.Contains("UiStaticWrapper")).ToArray();
             Assert.Equal(new[] { "这是第一页", "这是第二页", "这是第一页" }, pages.Select(l => l.Split('"')[1]));
             Assert.Contains(output, l => l.Contains("UiButtonBar") && l.EndsWith("current=1"));
+            Assert.Contains("window MzForm \"第二页\"", output);
         }
 
         [Fact]

@@ -67,7 +67,7 @@ namespace BribeVan.Tests
                 view.ZoomLevel = 30;
                 view.ImageFormat = MapImageFormat.JPG_Baseline;
                 view.MapType = MapType.Satellite;
-                var marker = new Marker(Color.Blue, "B");
+                var marker = new Marker(MarkerSize.Small, Color.Blue, "B");
                 marker.AddPoint(new GeoPoint(116.4, 39.9));
                 view.AddMarker(marker);
                 var path = new MapPath(3, Color.Red, Color.Empty, 128);
@@ -77,7 +77,7 @@ namespace BribeVan.Tests
                 view.AddMarker(new Marker());
             });
             Assert.Equal("map server: GET http://maps.google.com/maps/api/staticmap?center=39.908722,116.397484&zoom=21&size=640x300"
-                + "&format=jpg-baseline&maptype=satellite&mobile=false&sensor=false&markers=color:0x0000ff|label:B|39.9,116.4"
+                + "&format=jpg-baseline&maptype=satellite&mobile=false&sensor=false&markers=size:small|color:0x0000ff|label:B|39.9,116.4"
                 + "&path=color:0xff000080|weight:3|39.9,116.4|-39.95,116.5", url);
         }
 

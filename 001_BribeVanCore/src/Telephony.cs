@@ -53,9 +53,8 @@ namespace BribeVan.Core
 			// The literals match RIL_NCLASS_ALL and the dial constants above; the return codes are
 			// ignored, so a failed initialize still leaves the handle zero.
 			RIL_Initialize(1u, Telephony.pfnResult, Telephony.pfnNotify, 16711680u, 0u, ref zero);
-			byte[] bytes = Encoding.ASCII.GetBytes(phoneNumber);
-			// The number is sent as ASCII with no trailing zero byte; non-ASCII digits become
-			// question marks.
+			byte[] bytes = Encoding.ASCII.GetBytes(phoneNumber + "\0");
+			// The number is sent as zero-terminated ASCII; non-ASCII digits become question marks.
 			RIL_Dial(zero, bytes, 1u, 2u);
 			// Deinitializing right after dialling relies on the dial request having been queued
 			// first.

@@ -71,7 +71,7 @@ namespace BribeVan.Core
                 if (String.IsNullOrEmpty(btAddress))
                 {
                     RegistryKey LMKey = Registry.LocalMachine;
-                    RegistryKey blKey = LMKey.OpenSubKey("\\Software\\Microsoft\\Bluetooth\\Alvalor");
+                    RegistryKey blKey = LMKey.OpenSubKey("Software\\Microsoft\\Bluetooth\\Alvalor");
                     // A missing key or value falls back to twelve zeros, which formats as the
                     // all-zero address.
                     String value = "000000000000";

@@ -32,6 +32,8 @@ namespace Demo
                 page.Text = "这是" + tabs[i];
                 buttonBar.Add(i, page);
             }
+            // The title names the tab chosen.
+            buttonBar.Click += (sender, e) => this.Text = e.Text;
         }
     }
 }

@@ -5,7 +5,7 @@ namespace GoogleMaps
     public class LongitudeOutOfRangeException : Exception
     {
         public LongitudeOutOfRangeException()
-            : base("您输入的经度超出范围。经度范围：0~180°") { }
+            : base("您输入的经度超出范围。经度范围：-180~180°") { }
     }
 
     public class LatitudeOutOfRangeException : Exception

@@ -41,9 +41,6 @@ namespace GoogleMaps
             : this(MarkerSize.Mid, color, label)
         { }
 
-        /// <summary>
-        /// Size is stored but not written by ToString, so it never appears in the output.
-        /// </summary>
         public Marker(MarkerSize size, Color color, string label)
         {
             locationList = new List<GeoPoint>();
@@ -87,6 +84,7 @@ namespace GoogleMaps
                 this.Color = Color.Black;
             }
 
+            sb.Append(string.Format("size:{0}|", this.Size.ToString().ToLower()));
             sb.Append(string.Format("color:{0}|",
                 BribeVan.Drawing.ColorTranslator.ToHex(this.Color).ToLower()));
 

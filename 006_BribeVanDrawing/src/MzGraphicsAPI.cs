@@ -107,9 +107,10 @@ namespace BribeVan.Drawing
         }
         public static bool DrawControl(Graphics g, Rectangle prcDst, uint nControlType, uint ctrState)
         {
-            // This overload never calls ReleaseHdc, so g keeps its HDC after the call returns.
             IntPtr hdc = g.GetHdc();
-            return DrawControl(hdc, prcDst, nControlType, ctrState);
+            bool bSucceed = DrawControl(hdc, prcDst, nControlType, ctrState);
+            g.ReleaseHdc(hdc);
+            return bSucceed;
         }
         #endregion
         /// <summary>

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Runtime.InteropServices;
 using BribeVan.Core;
 using BribeVan.Drawing;
 
@@ -177,8 +178,7 @@ namespace BribeVan.Presentation
         /// <returns></returns>
         string getChildText(int childIndex)
         {
-
-            return "";
+            return Marshal.PtrToStringUni(UiButtonGetChildText(Handle, childIndex));
         }
 
         /// <summary>

@@ -80,15 +80,14 @@ namespace BribeVan.Presentation
         }
 
         /// <summary>
-        /// This Items hides the inherited member. Code inside ListBox still uses the inherited
-        /// collection, including its range checks.
+        /// The collection that Items gives, to callers and to the code inside ListBox alike.
         /// </summary>
         private ListItemExCollection items;
 
         /// <summary>
         /// 取得控件上条目的集合对象。
         /// </summary>
-        public ListItemExCollection Items
+        public override ListItemCollection Items
         {
             get
             {

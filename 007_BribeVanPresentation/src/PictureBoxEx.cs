@@ -86,15 +86,14 @@ namespace BribeVan.Presentation
                             switch (SizeMode)
                             {
                                 case PictureBoxSizeMode.StretchImage:
-                                    // destRect stays empty in this case, so the shared DrawImage
-                                    // below gets an empty destination.
+                                    destRect = new Rectangle(0, 0, Width, Height);
                                     srcRect = new Rectangle(0, 0, Image.Width, Image.Height);
                                     break;
                                 case PictureBoxSizeMode.Normal:
                                     srcRect = new Rectangle(0, 0, Width, Height);
                                     // Normal mode draws here, and the shared DrawImage below then
                                     // runs with an empty destination rectangle.
-                                    g.DrawImage(Image, ClientRectangle, srcRect, GraphicsUnit.Pixel);
+                                    g.DrawImage(Image, new Rectangle(0, 0, Width, Height), srcRect, GraphicsUnit.Pixel);
                                     break;
                                 case PictureBoxSizeMode.CenterImage:
                                     // This can be negative when the image is larger than the

@@ -34,7 +34,7 @@ namespace BribeVan.Presentation {
             // Read from the native list on every get, never cached on the managed side.
             get { return UiList_2WrapperGetSelectedIndex(Handle); }
             set {
-                if (value >= 0 && value < Items.Count) {
+                if (value >= -1 && value < Items.Count) {
                     Items.SetItemSelected(value, true);
 
                     // The managed item flag is set first, then the native selection. Then the item

@@ -2,7 +2,6 @@
  * RIL_Initialize dials the number it is given, and the stand-in prints it. */
 #include "device.h"
 #include <stdlib.h>
-#include <string.h>
 
 #define EXPORT __attribute__((visibility("default")))
 
@@ -17,17 +16,11 @@ EXPORT int32_t RIL_Initialize(uint32_t index, void *result, void *notify, uint32
     *line = l;
     return 0;
 }
-/* The number arrives as ASCII bytes with no end marker: the digits, '+', '*', '#' and 'p'
- * that a dial string holds, up to the first other byte. */
+/* The number arrives as zero-terminated ASCII. */
 EXPORT int32_t RIL_Dial(void *line, const char *number, uint32_t type, uint32_t options)
 {
-    char n[64];
-    int i = 0;
-    if (!line) return -1;
-    while (i < 63 && number[i] && strchr("0123456789+*#pPwW", number[i])) { n[i] = number[i]; i++; }
-    n[i] = 0;
-    if (!i) return -1;
-    say("dialling: %s", n);
+    if (!line || !*number) return -1;
+    say("dialling: %s", number);
     return 1;
 }
 EXPORT int32_t RIL_Deinitialize(void *line) { free(line); return line ? 0 : -1; }
