@@ -85,24 +85,27 @@ namespace BribeVan.Tests
         public void ScrollWindowTrackBarLabelAndCheckedCount()
         {
             const string Middle = "tap 240 650";
-            var output = Demo.Run(ScrollWinButton, "tap 150 50", "screen", "tap 100 120", Middle, "ok", "tap 100 120", Middle, "ok");
+            var output = Demo.Run(ScrollWinButton, "tap 150 50", "screen", "tap 100 120", "tap 100 190", "tap 100 260", Middle, "ok", "tap 100 120", Middle, "ok");
             Assert.Contains(output, l => l.Contains("UiStatusBar") && l.EndsWith("value=50"));
             Assert.Contains(output, l => l.Contains("UiStaticWrapper") && l.Contains("\"50%\""));
             Assert.Contains(output, l => l.Contains("UiHeadingBarWrapper") && l.EndsWith("heading=俺是Heading Bar"));
             Assert.Contains(output, l => l.Contains("UiList_2Wrapper") && l.Contains("items=200"));
             var counts = output.Where(l => l.StartsWith("message box: [消息]")).ToArray();
-            Assert.Equal(new[] { "message box: [消息] 您选择了[1]个列表项 (OK)", "message box: [消息] 您选择了[0]个列表项 (OK)" }, counts);
+            Assert.Equal(new[] { "message box: [消息] 您选择了[3]个列表项 (OK)", "message box: [消息] 您选择了[2]个列表项 (OK)" }, counts);
         }
 
         [Fact]
-        public void WinFormsControlsAreHostedAndAnswerTaps()
+        public void WinFormsControlsAreHostedAndAnswerTapsAndTheFileDialogToo()
         {
-            // the hosted panel is at 50,50: 文件选择框 on top, then the button, then the text box
-            var output = Demo.Run("tap 360 760", "wait 1500", "tap 200 170", "ok", "tap 200 90", "wait 2000", "x windows", "kill");
+            // the hosted panel is at 50,50: 文件选择框 on top, then the button, then the text box;
+            // the file dialog's Cancel is at 450,518
+            var output = Demo.Run("tap 360 760", "wait 1500", "tap 200 90", "wait 2000", "x windows", "tap 450 518", "wait 1000",
+                "tap 200 170", "ok", "tap 200 90", "wait 2000", "x windows");
             Assert.Contains("message box: [Winform控件] 俺是Winform按钮 (OK)", output);
             Assert.Contains("x window: 我是WinForm文本框", output);
-            Assert.Contains("x window: Open", output);
-            Assert.Contains("x window: Cancel", output);
+            Assert.Equal(2, output.Count(l => l == "x window: Cancel"));
+            // the end of input ends the program with the dialog open
+            Assert.Equal("window closed: MainWindow", output.Last());
         }
     }
 }

@@ -256,7 +256,7 @@ namespace Demo
         }
 
         /// <summary>
-        /// Any status other than RemoveConnection only reports; removal reports and then ends the
+        /// Any status other than Detached only reports; removal reports and then ends the
         /// application.
         /// </summary>
         private void UsbConnection_StatusChanged(object sender, UsbConnectionEventArgs e)

@@ -45,7 +45,7 @@ namespace Demo
             lblTrackValue.Text = string.Format("{0}%",trackBar.Value);
             //多选列表框
             checkBoxList=new CheckBoxList();
-            checkBoxList.Size = new System.Drawing.Size(this.Width, 70);
+            checkBoxList.Size = new System.Drawing.Size(this.Width, checkBoxList.DefaultItemHeight * 200);
             checkBoxList.Location= new System.Drawing.Point(0, 100);
             for (int i = 0;i < 200;i++)
             {

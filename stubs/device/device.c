@@ -9,6 +9,7 @@
 #include <stdlib.h>
 #include <string.h>
 #include <poll.h>
+#include <time.h>
 #include <unistd.h>
 #include <dlfcn.h>
 
@@ -388,6 +389,15 @@ static void screen(void)
 static int eof;
 static char inbuf[65536];
 static size_t inlen;
+/* The buffer is the main thread's, and held_input's while the program's own loop holds it. */
+static pthread_mutex_t input = PTHREAD_MUTEX_INITIALIZER;
+static int in_idle;                 /* the main thread's innermost wait is the program's loop */
+static struct timespec idle_at;     /* since when in_idle is what it is */
+static void set_in_idle(int v)
+{
+    in_idle = v;
+    clock_gettime(CLOCK_MONOTONIC, &idle_at);
+}
 
 /* Moves the next line out of the buffer; 0 when no whole line is there. */
 static int take_line(char *buf, size_t n)
@@ -416,17 +426,36 @@ static int fill(int wait)
 }
 static void (*idle)(void);
 void set_idle(void (*f)(void)) { idle = f; }
+static void start_held_input(void);
+static void run_idle(void)
+{
+    static pthread_once_t once = PTHREAD_ONCE_INIT;
+    pthread_once(&once, start_held_input);
+    pthread_mutex_lock(&input);
+    int was = in_idle;
+    set_in_idle(1);
+    pthread_mutex_unlock(&input);
+    idle();
+    pthread_mutex_lock(&input);
+    set_in_idle(was);
+    pthread_mutex_unlock(&input);
+}
 
 /* Waits for the next line; meanwhile the program's own message queue runs. */
 static int read_line(char *buf, size_t n)
 {
-    for (;;) {
-        if (take_line(buf, n)) return 1;
-        if (eof) return 0;
+    int got;
+    pthread_mutex_lock(&input);
+    int was = in_idle;
+    set_in_idle(0);
+    while (!(got = take_line(buf, n)) && !eof) {
         struct pollfd pf = { 0, POLLIN, 0 };
         if (!idle || poll(&pf, 1, 50) > 0) fill(1);
-        else idle();
+        else { pthread_mutex_unlock(&input); run_idle(); pthread_mutex_lock(&input); }
     }
+    set_in_idle(was);
+    pthread_mutex_unlock(&input);
+    return got;
 }
 
 /* ---- windows of the host program (Windows Forms under X) ---- */
@@ -469,19 +498,58 @@ int host_place(unsigned long xid, int x, int y, int width, int height)
     return 1;
 }
 
-/* A tap on a host window is a click of the pointer there, which the host's own loop takes. */
-static int host_tap(Obj *w, int x, int y)
+/* A click of the pointer at a point of the X screen, which the host's own loop takes. */
+static void x_click(int x, int y)
 {
-    if (!w->hosted || x < w->hx || y < w->hy || x >= w->hx + w->hw || y >= w->hy + w->hh || !x11_open()) return 0;
     int (*motion)(void *, int, int, int, unsigned long) = dlsym(xtst, "XTestFakeMotionEvent");
     int (*button)(void *, unsigned int, int, unsigned long) = dlsym(xtst, "XTestFakeButtonEvent");
     int (*sync)(void *, int) = dlsym(x11, "XSync");
-    motion(dpy, -1, w->x + x, w->y + y, 0);
+    motion(dpy, -1, x, y, 0);
     button(dpy, 1, 1, 0);
     button(dpy, 1, 0, 0);
     sync(dpy, 0);
-    for (int i = 0; i < 10 && idle; i++) { usleep(20000); idle(); }
+}
+/* A tap on a host window is a click there. */
+static int host_tap(Obj *w, int x, int y)
+{
+    if (!w->hosted || x < w->hx || y < w->hy || x >= w->hx + w->hw || y >= w->hy + w->hh || !x11_open()) return 0;
+    x_click(w->x + x, w->y + y);
+    for (int i = 0; i < 10 && idle; i++) { usleep(20000); run_idle(); }
     return 1;
+}
+
+/* Once a host window is on the screen, the host's own loop may hold the program in a modal
+ * dialog of its own (a Windows Forms file dialog): after half a second there, the taps that
+ * arrive are clicks on the X screen, where that dialog is, and the end of input ends the
+ * program. Other lines wait for the program's own input loop. */
+static void *held_input(void *unused)
+{
+    char line[4096];
+    int x, y;
+    for (;;) {
+        usleep(100000);
+        pthread_mutex_lock(&input);
+        struct timespec now;
+        clock_gettime(CLOCK_MONOTONIC, &now);
+        if (dpy && in_idle && (now.tv_sec - idle_at.tv_sec) * 1000 + (now.tv_nsec - idle_at.tv_nsec) / 1000000 > 500) {
+            while (fill(0)) ;
+            if (inlen > 4 && !memcmp(inbuf, "tap ", 4) && memchr(inbuf, '\n', inlen) && take_line(line, sizeof line)
+                && sscanf(line, "tap %d %d", &x, &y) == 2)
+                x_click(x, y);
+            else if (eof) {
+                close_all();
+                _exit(0);
+            }
+        }
+        pthread_mutex_unlock(&input);
+    }
+    return NULL;
+}
+static void start_held_input(void)
+{
+    pthread_t t;
+    pthread_create(&t, NULL, held_input, NULL);
+    pthread_detach(t);
 }
 
 /* Closes every open window, as when the program ends. */
@@ -565,7 +633,9 @@ int read_answer(void)
 int poll_input(void)
 {
     char line[4096];
-    while (!take_line(line, sizeof line)) if (!fill(0)) return 0;
-    if (!command(line)) return 0;
-    return 1;
+    int got;
+    pthread_mutex_lock(&input);
+    while (!(got = take_line(line, sizeof line)) && fill(0)) ;
+    pthread_mutex_unlock(&input);
+    return got && command(line);
 }

@@ -1,8 +1,10 @@
 /* Stand-in for the phone's native UI layer, MZFCWrapper.dll (not part of the SDK): the entry
  * points whose work is more than keeping a value - windows, dialogs, menus, lists, bars and
  * the routing of taps to them. The plain setters and getters are in mzfc_values.c. It draws
- * nothing: paint callbacks are never given a device context. */
+ * nothing: paint callbacks are never given a device context; part of a bitmap is cut out
+ * through libgdiplus. */
 #include "device.h"
+#include <dlfcn.h>
 #include <fcntl.h>
 #include <stdio.h>
 #include <stdlib.h>
@@ -629,6 +631,22 @@ EXPORT void UiPicture2SetImage(void *p, const wchar *path)
     prop_set(o, "imagew", w);
     prop_set(o, "imageh", h);
     free(f);
+}
+
+/* Under Mono an HBITMAP from System.Drawing is a GDI+ bitmap: the part is cut out of it
+ * through libgdiplus, in the source's pixel format. */
+EXPORT void *GetPartofBitmapEx(void *hBmpSrc, RECT *rc)
+{
+    static void *gdiplus;
+    int (*format)(void *, int *), (*clone)(int, int, int, int, int, void *, void **);
+    void *part = NULL;
+    int f;
+    if (!hBmpSrc || rc->right <= rc->left || rc->bottom <= rc->top) return NULL;
+    if (!gdiplus && !(gdiplus = dlopen("libgdiplus.so.0", RTLD_NOW))) return NULL;
+    format = dlsym(gdiplus, "GdipGetImagePixelFormat");
+    clone = dlsym(gdiplus, "GdipCloneBitmapAreaI");
+    if (!format || !clone || format(hBmpSrc, &f)) return NULL;
+    return clone(rc->left, rc->top, rc->right - rc->left, rc->bottom - rc->top, f, hBmpSrc, &part) ? NULL : part;
 }
 
 /* ---- taps ---- */

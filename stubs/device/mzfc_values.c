@@ -56,11 +56,6 @@ EXPORT void * GetMzResV2ModuleHandleEx(void)
     return (void *)0x4D5A;
 }
 
-EXPORT void * GetPartofBitmapEx(void *hBmpSrc, void *prcDst)
-{
-    return NULL;
-}
-
 EXPORT void * MzCreateCompatibleAlphaBitmapEx(int32_t width, int32_t height)
 {
     return NULL;
