@@ -20,18 +20,12 @@ namespace BribeVan.Tests
                     .Invoke(control, new object[] { 0u, x, y });
         }
 
-        static T ListOfThree<T>() where T : ListControlBase, new()
-        {
-            var list = new T();
-            for (int i = 0; i < 3; i++)
-                list.Items.Add(new ListItem("item " + i, null));
-            return list;
-        }
-
         [Fact]
         public void ListBoxExSelectsTheItemsItsCallerAdded()
         {
-            var list = ListOfThree<ListBoxEx>();
+            var list = new ListBoxEx();
+            for (int i = 0; i < 3; i++)
+                list.Items.Add(new ListItem("item " + i, null));
             int selected = -1, clicked = -1;
             list.ItemSelected += (sender, e) => selected = e.ItemIndex;
             list.Click += (sender, e) => clicked = e.Index;
@@ -47,7 +41,9 @@ namespace BribeVan.Tests
         [Fact]
         public void UnscrollableListTapClearsTheSelectionAndAnIndexPastTheEndChangesNothing()
         {
-            var list = ListOfThree<UnscrollableListBox>();
+            var list = new UnscrollableListBox();
+            for (int i = 0; i < 3; i++)
+                list.Items.Add(new ListItem("item " + i, null));
             int clicked = -1;
             list.Click += (sender, e) => clicked = e.Index;
             list.SelectedIndex = 1;
