@@ -11,7 +11,6 @@
 #include <string.h>
 #include <time.h>
 #include <unistd.h>
-#include <dlfcn.h>
 
 #define EXPORT __attribute__((visibility("default")))
 
@@ -41,19 +40,17 @@ typedef struct { int x, y; } PointI;
 /* Rectangles only (mode 0 across, 1 down); each colour channel's high byte is the colour. */
 EXPORT int32_t GradientFill(void *hdc, TriVertex *v, uint32_t nv, GradientRect *m, uint32_t nm, uint32_t mode)
 {
-    static void *gdiplus;
     int (*line_brush)(PointI *, PointI *, uint32_t, uint32_t, int, void **);
     int (*fill)(void *, void *, int, int, int, int);
     int (*free_brush)(void *);
     /* the graphics is held by the caller for as long as it holds the device context */
     int (*release_dc)(void *, void *), (*get_dc)(void *, void **);
     if (!hdc || nv < 2 || nm < 1 || mode > 1) return 0;
-    if (!gdiplus && !(gdiplus = dlopen("libgdiplus.so.0", RTLD_NOW))) return 0;
-    line_brush = dlsym(gdiplus, "GdipCreateLineBrushI");
-    fill = dlsym(gdiplus, "GdipFillRectangleI");
-    free_brush = dlsym(gdiplus, "GdipDeleteBrush");
-    release_dc = dlsym(gdiplus, "GdipReleaseDC");
-    get_dc = dlsym(gdiplus, "GdipGetDC");
+    line_brush = gdiplus("GdipCreateLineBrushI");
+    fill = gdiplus("GdipFillRectangleI");
+    free_brush = gdiplus("GdipDeleteBrush");
+    release_dc = gdiplus("GdipReleaseDC");
+    get_dc = gdiplus("GdipGetDC");
     if (!line_brush || !fill || !free_brush || !release_dc || !get_dc) return 0;
     if (release_dc(hdc, hdc)) return 0;
     int ok = 1;

@@ -83,6 +83,13 @@ void say(const char *fmt, ...)
     unlock();
 }
 
+void *gdiplus(const char *name)
+{
+    static void *lib;
+    if (!lib && !(lib = dlopen("libgdiplus.so.0", RTLD_NOW))) return NULL;
+    return dlsym(lib, name);
+}
+
 /* ---- objects ---- */
 #define MAX_OBJS 65536
 static Obj *objs[MAX_OBJS];

@@ -73,6 +73,8 @@ void unlock(void);
 
 /* output */
 void say(const char *fmt, ...);
+/* a function of libgdiplus, which System.Drawing draws with under Mono; NULL without it */
+void *gdiplus(const char *name);
 
 /* windows, messages and the input loop */
 void win_push(Obj *w);

@@ -4,7 +4,6 @@
  * nothing: paint callbacks are never given a device context; part of a bitmap is cut out
  * through libgdiplus. */
 #include "device.h"
-#include <dlfcn.h>
 #include <fcntl.h>
 #include <stdio.h>
 #include <stdlib.h>
@@ -637,14 +636,12 @@ EXPORT void UiPicture2SetImage(void *p, const wchar *path)
  * through libgdiplus, in the source's pixel format. */
 EXPORT void *GetPartofBitmapEx(void *hBmpSrc, RECT *rc)
 {
-    static void *gdiplus;
     int (*format)(void *, int *), (*clone)(int, int, int, int, int, void *, void **);
     void *part = NULL;
     int f;
     if (!hBmpSrc || rc->right <= rc->left || rc->bottom <= rc->top) return NULL;
-    if (!gdiplus && !(gdiplus = dlopen("libgdiplus.so.0", RTLD_NOW))) return NULL;
-    format = dlsym(gdiplus, "GdipGetImagePixelFormat");
-    clone = dlsym(gdiplus, "GdipCloneBitmapAreaI");
+    format = gdiplus("GdipGetImagePixelFormat");
+    clone = gdiplus("GdipCloneBitmapAreaI");
     if (!format || !clone || format(hBmpSrc, &f)) return NULL;
     return clone(rc->left, rc->top, rc->right - rc->left, rc->bottom - rc->top, f, hBmpSrc, &part) ? NULL : part;
 }
