@@ -15,7 +15,8 @@ namespace BribeVan.Tests
         [Fact]
         public void ListShowsTheTappedRowAndTheLetterBarAnswers()
         {
-            var output = Demo.Run(ListButton, "wait 2500", "tap 100 100", "ok", "tap 455 300", "screen");
+            // the rows are there for a tap that comes while the wait screen still shows
+            var output = Demo.Run(ListButton, "tap 100 100", "ok", "tap 455 300", "screen");
             Assert.Contains("message box: [List]  用户选择了第1项【测试数据_^&*#$%$#%<>?|+_2】 (OK)", output);
             Assert.Contains(output, l => l.Contains("UiList ") && l.Contains("items=1200 selected=1"));
             Assert.Contains(output, l => l.Contains("UiAlphabetBarWrapper") && l.EndsWith("letter=M"));
@@ -61,9 +62,9 @@ namespace BribeVan.Tests
             var output = Demo.Run(ShellButton, "tap 150 150", "tap 150 250", "tap 150 350", "tap 150 450", "tap 150 550", "tap 60 650");
             var notes = output.Where(l => l.StartsWith("notification")).ToArray();
             Assert.Equal(6, notes.Length);
-            Assert.StartsWith("notification: ring sound=", notes[0]);
+            Assert.Equal(@"notification: ring sound=\Windows\RingTone\信息_精灵.lnk", notes[0]);
             Assert.Equal("notification: vibrate", notes[1]);
-            Assert.StartsWith("notification: ring vibrate sound=", notes[2]);
+            Assert.Equal(@"notification: ring vibrate sound=\Windows\RingTone\信息_精灵.lnk", notes[2]);
             Assert.Equal("notification: dialog title=对话框通知消息 tip=俺是对话框通知消息！ buttons=卡卡/QQ", notes[3]);
             Assert.StartsWith("notification: image image=", notes[4]);
             Assert.Equal("notification cleared", notes[5]);

@@ -104,6 +104,12 @@ namespace BribeVan.Core
         private void Dispose(bool disposing)
         {
             AccAPIClose();
+            // A disposed shared instance is let go, so the next Instance read opens the sensor again.
+            lock (SyncRoot)
+            {
+                if (instance == this)
+                    instance = null;
+            }
         }
     }
 

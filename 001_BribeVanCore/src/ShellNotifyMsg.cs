@@ -136,7 +136,7 @@ namespace BribeVan.Core
         [DllImport("PlatformAPIWrapper.dll", EntryPoint = "ShellNotifyMsgMzBeginScreenRotate", SetLastError = true)]
         public static extern bool MzBeginScreenRotate();
         [DllImport("PlatformAPIWrapper.dll", EntryPoint = "ShellNotifyMsgMzChangeDisplaySettings", SetLastError = true)]
-        public static extern bool MzChangeDisplaySettingsEx(long dwDmdo, bool bFullScreen);
+        public static extern bool MzChangeDisplaySettingsEx(uint dwDmdo, bool bFullScreen);
         [DllImport("PlatformAPIWrapper.dll", EntryPoint = "ShellNotifyMsgMzClearUserNotification", SetLastError = true)]
         public static extern bool MzClearUserNotification(IntPtr hNotification);
         [DllImport("PlatformAPIWrapper.dll", EntryPoint = "ShellNotifyMsgMzDisableSlideApp", SetLastError = true)]

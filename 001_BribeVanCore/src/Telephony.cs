@@ -50,9 +50,9 @@ namespace BribeVan.Core
 		public static void MakePhoneCall(string phoneNumber)
 		{
 			IntPtr zero = IntPtr.Zero;
-			// The literals match RIL_NCLASS_ALL and the dial constants above; the return codes are
-			// ignored, so a failed initialize still leaves the handle zero.
-			RIL_Initialize(1u, Telephony.pfnResult, Telephony.pfnNotify, 16711680u, 0u, ref zero);
+			// The literals match RIL_NCLASS_ALL and the dial constants above; a failed initialize
+			// is thrown to the caller, as nothing can be dialled without the radio.
+			Marshal.ThrowExceptionForHR(RIL_Initialize(1u, Telephony.pfnResult, Telephony.pfnNotify, 16711680u, 0u, ref zero));
 			byte[] bytes = Encoding.ASCII.GetBytes(phoneNumber + "\0");
 			// The number is sent as zero-terminated ASCII; non-ASCII digits become question marks.
 			RIL_Dial(zero, bytes, 1u, 2u);

@@ -1,4 +1,3 @@
-using System.Threading;
 using BribeVan.Presentation;
 using BribeVan.Core;
 
@@ -9,7 +8,7 @@ namespace Demo
     /// </summary>
     class GravitySensorWindow : DemoWindowBase
     {
-        Timer timer;
+        System.Windows.Forms.Timer timer;
 
         Label label = new BribeVan.Presentation.Label();
         public GravitySensorWindow()
@@ -17,12 +16,14 @@ namespace Demo
         {
             label.Location = new System.Drawing.Point(10, 80);
             this.Controls.Add(label);
-            // The first tick fires at once and later ticks every 100 ms, on a thread-pool thread
-            // rather than the UI thread.
-            timer = new Timer(new TimerCallback(OnTimer), null, 0, 100);
+            // The timer ticks every 100 ms on the UI thread, which runs its queue while it waits.
+            timer = new System.Windows.Forms.Timer();
+            timer.Interval = 100;
+            timer.Tick += new System.EventHandler(OnTimer);
+            timer.Start();
         }
 
-        private void OnTimer(object state)
+        private void OnTimer(object sender, System.EventArgs e)
         {
             GravityData data = GravitySensor.Instance.Data;
             label.Text = string.Format("X = {0}, Y = {1}, Z = {2}", data.X, data.Y, data.Z);
@@ -32,8 +33,8 @@ namespace Demo
         {
             if (timer != null)
             {
-                // The timer is stopped before the base dispose so the callback is not scheduled
-                // after this point.
+                // The timer is stopped before the base dispose so it does not tick after this
+                // point.
                 timer.Dispose();
             }
             base.Dispose(disposing);

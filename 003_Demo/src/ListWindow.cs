@@ -82,12 +82,16 @@ namespace Demo
             alphabetBar.EnableZoom = true;
             alphabetBar.CurrentLetterChanged+=new EventHandler(alphabetBar_CurrentLetterChanged);
             this.Controls.Add(alphabetBar);
+        }
 
-            // The first fill runs on a worker thread so the constructor returns before the 1.5
-            // second wait and the 1200 adds finish.
-            ThreadStart threadStart = new ThreadStart(FillList);
-            Thread thread = new Thread(threadStart);
-            thread.Start();
+        /// <summary>
+        /// The first fill runs on the UI thread once the window exists, behind the wait screen, so
+        /// the list is never changed while the window draws it or takes a tap.
+        /// </summary>
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            FillList();
         }
 
         void list_DrawItem(object sender, DrawItemEventArgs e)
@@ -182,8 +186,8 @@ namespace Demo
                         list.Items.Clear();
                         break;
                     case 2004:
-                        // Called here, the refill runs on the UI thread and blocks it for the 1.5
-                        // second sleep as well.
+                        // The refill, like the first fill, blocks the UI thread for the 1.5 second
+                        // sleep as well.
                         FillList();
                         break;
                     default:

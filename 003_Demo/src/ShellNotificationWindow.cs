@@ -97,7 +97,7 @@ namespace Demo
             notify.ActionFlags = (uint)(ShellNotifyMsg.MUN_SOUND | ShellNotifyMsg.MUN_VIBRATE);
             notify.dwPlaySoundPeriod = 0;
             notify.dwVibratePeriod = 0;
-            notify.szSound = @"\\Windows\\RingTone\\信息_精灵.lnk";
+            notify.szSound = @"\Windows\RingTone\信息_精灵.lnk";
             notifyHandle = ShellNotifyMsg.MzSetUserNotification(notifyHandle, ref notify);
         }
 
@@ -116,7 +116,7 @@ namespace Demo
             MzUserNotification   notify=new MzUserNotification();
                 notify.ActionFlags = (uint)ShellNotifyMsg.MUN_SOUND;
                 notify.dwPlaySoundPeriod = 0;
-                notify.szSound = @"\\Windows\\RingTone\\信息_精灵.lnk";
+                notify.szSound = @"\Windows\RingTone\信息_精灵.lnk";
                
             notifyHandle=   ShellNotifyMsg.MzSetUserNotification(notifyHandle, ref notify);
         }

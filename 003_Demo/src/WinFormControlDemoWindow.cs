@@ -65,8 +65,8 @@ namespace Demo
 
         void button2_Click(object sender, EventArgs e)
         {
-            OpenFileDialog dialog = new OpenFileDialog();
-            dialog.ShowDialog();
+            using (OpenFileDialog dialog = new OpenFileDialog())
+                dialog.ShowDialog();
         }
 
         void button_Click(object sender, EventArgs e)

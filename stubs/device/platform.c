@@ -162,7 +162,7 @@ EXPORT int32_t ShellNotifyMsgUnHoldShellUsingSomeKeyFunction(void *hWnd, uint32_
 EXPORT int32_t ShellNotifyMsgRegisterShellMessage(void *hWnd, uint32_t msg) { return hWnd != NULL; }
 EXPORT int32_t ShellNotifyMsgUnRegisterShellMessage(void *hWnd, uint32_t msg) { return hWnd != NULL; }
 EXPORT int32_t ShellNotifyMsgSetScreenAlwaysOn(void *hWnd) { say("screen kept on"); return hWnd != NULL; }
-EXPORT int32_t ShellNotifyMsgMzChangeDisplaySettings(int64_t mode, int32_t full) { say("display mode %lld%s", (long long)mode, full ? " full screen" : ""); return 1; }
+EXPORT int32_t ShellNotifyMsgMzChangeDisplaySettings(uint32_t mode, int32_t full) { say("display mode %u%s", mode, full ? " full screen" : ""); return 1; }
 EXPORT int32_t ShellNotifyMsgRefreshWallpaper(int paper) { say("wallpaper %d", paper); return 1; }
 EXPORT int32_t ShellNotifyMsgShowVolumeWnd(int type, int level) { say("volume %d: %d", type, level); return 1; }
 EXPORT int32_t ShellNotifyMsgSetAnimateDesktopIconTip(const char *pid, const char *tip, RECT pos) { say("desktop icon %s: %s", pid, tip); return 1; }
