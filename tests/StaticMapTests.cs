@@ -1,8 +1,13 @@
 using System;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using System.Threading.Tasks;
 using GoogleMaps;
 using GoogleMaps.StaticMap;
 using Xunit;
@@ -40,20 +45,64 @@ namespace BribeVan.Tests
             Assert.Equal(3, failed.Count(l => l.StartsWith("message box: [错误] ")));
         }
 
+        [Fact]
+        public void AMapWhoseDownloadWasCutOffIsDownloadedAgain()
+        {
+            string cache = Path.Combine(Demo.Folder, "MapCache");
+            if (Directory.Exists(cache))
+                Directory.Delete(cache, true);
+            // a service that sends the start of the picture and then stalls, until the program is
+            // ended in the middle of the copy
+            var stalling = new TcpListener(IPAddress.Loopback, 0);
+            stalling.Start();
+            Task.Run(() =>
+            {
+                using (var client = stalling.AcceptTcpClient())
+                {
+                    var stream = client.GetStream();
+                    stream.Read(new byte[8192], 0, 8192);
+                    byte[] head = Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Type: image/png\r\nContent-Length: 100000\r\n\r\n");
+                    stream.Write(head, 0, head.Length);
+                    stream.Write(new byte[5000], 0, 5000);
+                    Thread.Sleep(10000);
+                }
+            });
+            Demo.RunWithProxy("http://127.0.0.1:" + ((IPEndPoint)stalling.LocalEndpoint).Port, MapButton, "wait 2000", "kill");
+            stalling.Stop();
+
+            using (var server = new MapServerProcess())
+            {
+                var output = Demo.RunWithProxy(server.Proxy, MapButton, "wait 1500", "screen");
+                Assert.Single(server.Log, l => l.StartsWith("map server: GET "));
+                Assert.Contains(output, l => l.Contains("UiPicture2") && l.EndsWith(".png 480x618 mode=0"));
+            }
+            Directory.Delete(cache, true);
+        }
+
         /// <summary>
-        /// The request MapView sends for its settings, as the map service receives it.
+        /// The request MapView sends for its settings, as the map service receives it, on a phone
+        /// set to a language that writes a decimal comma.
         /// </summary>
         static string RequestFor(Action<MapView> settings)
         {
-            using (var server = new MapServerProcess())
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
             {
-                WebRequest.DefaultWebProxy = new WebProxy(server.Proxy);
-                var view = new MapView();
-                view.CacheFolder = Path.Combine(Path.GetTempPath(), "maps-" + Guid.NewGuid().ToString("N"));
-                settings(view);
-                view.LoadMap();
-                Directory.Delete(view.CacheFolder, true);
-                return Uri.UnescapeDataString(server.Log.Single(l => l.StartsWith("map server: GET ")));
+                using (var server = new MapServerProcess())
+                {
+                    WebRequest.DefaultWebProxy = new WebProxy(server.Proxy);
+                    var view = new MapView();
+                    view.CacheFolder = Path.Combine(Path.GetTempPath(), "maps-" + Guid.NewGuid().ToString("N"));
+                    settings(view);
+                    view.LoadMap();
+                    Directory.Delete(view.CacheFolder, true);
+                    return Uri.UnescapeDataString(server.Log.Single(l => l.StartsWith("map server: GET ")));
+                }
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
             }
         }
 

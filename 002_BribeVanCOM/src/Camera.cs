@@ -12,7 +12,7 @@ namespace BribeVan.COM
     {     
         private CameraDeviceInterface device;
         /// <summary>
-        /// Same COM object as device, cast to the interface; Dispose releases both references.
+        /// Same COM object as device, cast to the interface; Dispose releases the object once.
         /// </summary>
         private ICameraDeviceInterface camera;
         private bool isInitialized;        

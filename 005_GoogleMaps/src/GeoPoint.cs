@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 namespace GoogleMaps
 {
@@ -68,30 +69,29 @@ namespace GoogleMaps
         }
 
         /// <summary>
-        /// The cast truncates toward zero, so 116.397484 gives 116397484, and a stored 0.1234565
-        /// can give 123456 because of floating point.
+        /// Rounded to the nearest whole micro-degree, so 116.397484 gives 116397484 even where the
+        /// product lands just below it in floating point.
         /// </summary>
-        public int LongitudeE6 { get { return (int)(Longitude * 1000000); } }
+        public int LongitudeE6 { get { return (int)Math.Round(Longitude * 1000000); } }
 
-        public int LatitudeE6 { get { return (int)(Latitude * 1000000); } }
+        public int LatitudeE6 { get { return (int)Math.Round(Latitude * 1000000); } }
 
         /// <summary>
-        /// Latitude comes first, as the map service reads it, and the numbers use the current
-        /// culture's decimal separator.
+        /// Latitude comes first, as the map service reads it, and the numbers always use a decimal
+        /// point, whatever the current culture.
         /// </summary>
         public override string ToString()
-        { return string.Format("{0},{1}", Latitude, Longitude); }
+        { return string.Format(CultureInfo.InvariantCulture, "{0},{1}", Latitude, Longitude); }
 
         public string ToStringE6()
         { return string.Format("{0},{1}", LongitudeE6, LatitudeE6); }
 
         public override bool Equals(object obj)
         {
-            // A direct cast, so comparing with a non-GeoPoint throws InvalidCastException and
-            // comparing with null throws NullReferenceException.
-            GeoPoint point = (GeoPoint)obj;
+            // Null or anything that is not a GeoPoint is not equal.
+            GeoPoint point = obj as GeoPoint;
 
-            return Longitude == point.Longitude && Latitude == point.Latitude;
+            return point != null && Longitude == point.Longitude && Latitude == point.Latitude;
         }
     }
 }

@@ -85,14 +85,13 @@ namespace GoogleMaps
             }
 
             sb.Append(string.Format("size:{0}|", this.Size.ToString().ToLower()));
-            sb.Append(string.Format("color:{0}|",
+            sb.Append(string.Format("color:{0}",
                 BribeVan.Drawing.ColorTranslator.ToHex(this.Color).ToLower()));
 
-            // When a label is present it is written without a trailing "|", and each point then
-            // adds its own leading "|".
+            // The label and each point add their own leading "|".
             if (Label != null && !Label.IsNull)
             {
-                sb.Append(Label.ToString());
+                sb.Append("|" + Label.ToString());
             }
 
             for (int i = 0; i < locationList.Count; i++)

@@ -107,8 +107,8 @@ namespace GoogleMaps
         }
 
         /// <summary>
-        /// The argument is compared by its string form, so a MarkerLabel equals the plain string
-        /// "A" as well as a label holding "A".
+        /// A label is compared by its text and anything else by its string form, so a MarkerLabel
+        /// equals the plain string "A" as well as a label holding "A".
         /// </summary>
         public override bool Equals(object obj)
         {
@@ -117,7 +117,8 @@ namespace GoogleMaps
                 return true;
             }
 
-            return string.Compare(this.Text, Convert.ToString(obj)) == 0;
+            MarkerLabel other = obj as MarkerLabel;
+            return string.Compare(this.Text, other != null ? other.Text : Convert.ToString(obj)) == 0;
         }
     }
 }

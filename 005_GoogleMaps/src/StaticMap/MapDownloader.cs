@@ -84,8 +84,11 @@ namespace GoogleMaps.StaticMap
                     }
                 }
 
-                // Create the stream to save the file
-                Stream outStream = File.Create(fileName);
+                // Create the stream to save the file. It is written under a temporary name and
+                // takes its own name only once it is whole, so an interrupted copy never passes
+                // for a cached map.
+                string partName = fileName + ".part";
+                Stream outStream = File.Create(partName);
 
                 int l;
                 try
@@ -105,12 +108,13 @@ namespace GoogleMaps.StaticMap
                 finally
                 {
                     // The stream is disposed in the finally block, so a failed copy still releases
-                    // the file even though it leaves a partial file behind.
+                    // the partial file, which keeps its temporary name.
                     if (outStream != null)
                     {
                         outStream.Dispose();
                     }
                 }
+                File.Move(partName, fileName);
             }
             catch (Exception ex)
             {
