@@ -227,6 +227,19 @@ namespace BribeVan.Tests
                 Assert.Equal(Color.Red.ToArgb(), bitmap.GetPixel(0, 0).ToArgb());
                 Assert.Equal(Color.White.ToArgb(), bitmap.GetPixel(9, 9).ToArgb());
             }
+            using (var red = new Bitmap(20, 10))
+            {
+                using (var g = Graphics.FromImage(red))
+                    g.Clear(Color.Red);
+                IntPtr hBitmap = red.GetHbitmap();
+                using (Bitmap part = MzGraphicsAPI.GetPartOfBitmap(hBitmap, new Rectangle(2, 2, 5, 4)))
+                {
+                    Assert.Equal(new Size(5, 4), part.Size);
+                    Assert.Equal(Color.Red.ToArgb(), part.GetPixel(4, 3).ToArgb());
+                }
+                // an empty part gives no bitmap
+                Assert.Null(MzGraphicsAPI.GetPartOfBitmap(hBitmap, Rectangle.Empty));
+            }
         }
     }
 }

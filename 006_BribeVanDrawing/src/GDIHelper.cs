@@ -18,7 +18,7 @@ namespace BribeVan.Drawing
         /// </summary>
         public const int GRADIENT_FILL_RECT_H = 0x00000000;
         public const int GRADIENT_FILL_RECT_V = 0x00000001;
-        public const int GRADIENT_FILL_TRIANGLE = 0x00000010;
+        public const int GRADIENT_FILL_TRIANGLE = 0x00000002;
 
         [DllImport("coredll.dll", SetLastError = true)]
         public static extern bool GradientFill(IntPtr hdc, TRIVERTEX[] pVertex, uint dwNumVertex, GRADIENT_RECT[] pMesh, uint dwNumMesh, uint dwMode);
@@ -41,6 +41,9 @@ namespace BribeVan.Drawing
 
         [DllImport("coredll.dll")]
         public static extern int AlphaBlend(IntPtr hdcDest, int xDest, int yDest, int widthDest, int heightDest, IntPtr hdcSrc, int xSrc, int ySrc, int widthSrc, int heightSrc, BlendFunction blendFunction);
+
+        [DllImport("coredll.dll")]
+        public static extern bool DeleteObject(IntPtr hObject);
 
         [DllImport("coredll.dll")]
         public static extern bool BitBlt(IntPtr hdcDest, int nXDest, int nYDest, int nWidth, int nHeight, IntPtr hdcSrc, int nXSrc, int nYSrc, TernaryRasterOperations dwRop);

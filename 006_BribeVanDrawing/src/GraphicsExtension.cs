@@ -110,6 +110,7 @@ namespace BribeVan.Drawing
             DrawImageTransparent(gx, image, rc);
 
             attr.Dispose();
+            imgBottom.Dispose();
             gxSrc.Dispose();
             bmpSrc.Dispose();
             image.Dispose();
@@ -161,6 +162,7 @@ namespace BribeVan.Drawing
             Graphics g = Graphics.FromImage(image);
 
             GradientFill.Fill(g, rc, startColorValue, endColorValue, fillDirection);
+            g.Dispose();
 
             return image;
         }
@@ -187,6 +189,7 @@ namespace BribeVan.Drawing
             Bitmap image = GetGradiendRoundedRectangle(new Rectangle(0, 0, rc.Width, rc.Height), 
                 startColorValue, endColorValue, borderColor, size);
             DrawImageTransparent(gx, image, rc);
+            image.Dispose();
         }
 
         public static Bitmap GetGradiendRoundedRectangle(Rectangle rc, Color startColorValue, Color endColorValue, 
@@ -211,6 +214,7 @@ namespace BribeVan.Drawing
                 GraphicsUnit.Pixel, attr);
 
             attr.Dispose();
+            imgBottom.Dispose();
             g.Dispose();
 
             return image;
@@ -243,6 +247,7 @@ namespace BribeVan.Drawing
                 GraphicsUnit.Pixel, attr);
 
             attr.Dispose();
+            imgBottom.Dispose();
             g.Dispose();
 
             return image;
@@ -273,8 +278,8 @@ namespace BribeVan.Drawing
             borderPen.Dispose();
         }
         /// <summary>
-        /// The border rectangle is full size, so its right and bottom edges fall one pixel outside
-        /// the bitmap and are clipped.
+        /// The border rectangle is one pixel smaller than the bitmap, so its right and bottom edges
+        /// fall on the bitmap's last column and row.
         /// </summary>
         public static void DrawRectangleAlpha(this Graphics gx, Color borderColor, Color backColor, Rectangle rc, byte transparency)
         {
@@ -286,7 +291,7 @@ namespace BribeVan.Drawing
             }
             using (Pen p = new Pen(borderColor))
             {
-                g.DrawRectangle(p, new Rectangle(0, 0, rc.Width, rc.Height));
+                g.DrawRectangle(p, new Rectangle(0, 0, rc.Width - 1, rc.Height - 1));
             }
             DrawAlpha(gx, image, transparency, rc.X, rc.Y);
             image.Dispose();
@@ -336,6 +341,8 @@ namespace BribeVan.Drawing
             DrawImageTransparent(gx, image, rc);
 
             attr.Dispose();
+            imgBottom.Dispose();
+            borderPen.Dispose();
             gxSrc.Dispose();
             bmpSrc.Dispose();
             image.Dispose();

@@ -48,10 +48,17 @@ namespace BribeVan.Drawing
 
 		private bool imgLoaded = false;
 
+		/// <summary>
+		/// The native object was made here, not handed over by an image container, which keeps its
+		/// own images.
+		/// </summary>
+		private bool ownsObject;
+
 		public ImagingHelper()
 		{
 			this.Handle = ImagingHelperCtor();
 			imgLoaded = false;
+			ownsObject = true;
 		}
 
 		/// <summary>
@@ -68,9 +75,8 @@ namespace BribeVan.Drawing
 			if (!System.IO.File.Exists(fileName))
 				throw new System.IO.FileNotFoundException();
 			// Always copies into the helper's internal DC, unloads the source after the copy and
-			// keeps alpha.
-			ImagingHelperLoadImage(Handle, fileName, true, true, true);
-			imgLoaded = true;
+			// keeps alpha; a file the native loader cannot read leaves no image loaded.
+			imgLoaded = ImagingHelperLoadImage(Handle, fileName, true, true, true);
 		}
 
 		private IntPtr hInst;
@@ -145,6 +151,12 @@ namespace BribeVan.Drawing
 		public void Dispose()
 		{
 			Unload();
+			// The image of a native object made here is released too.
+			if (ownsObject && imgLoaded)
+			{
+				ImagingHelperUnload(Handle);
+				imgLoaded = false;
+			}
 		}
 
 		#endregion

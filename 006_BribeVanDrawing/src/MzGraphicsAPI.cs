@@ -76,10 +76,13 @@ namespace BribeVan.Drawing
             try
             {
                 RECT rectar = RECT.FromRectangle(rect);
-                // Each GetHbitmap call creates a new GDI bitmap handle, and this method never
-                // frees either one.
-                AninateBitmap(img1.GetHbitmap(), img2.GetHbitmap(), hdc,
+                // Each GetHbitmap call creates a new GDI bitmap handle, deleted once the animation
+                // has run.
+                IntPtr hBmp1 = img1.GetHbitmap(), hBmp2 = img2.GetHbitmap();
+                AninateBitmap(hBmp1, hBmp2, hdc,
                     ref rectar, (uint)animType, speedH, speedV);
+                GDIHelper.DeleteObject(hBmp1);
+                GDIHelper.DeleteObject(hBmp2);
                 return true;
             }
             catch {
@@ -88,14 +91,17 @@ namespace BribeVan.Drawing
         }
         #region DrawControl
         /// <summary>
-        /// The returned Bitmap is built from the native HBITMAP, and the handle itself is not
-        /// released here; a zero handle from the native call is passed straight to FromHbitmap.
+        /// The returned Bitmap is a copy of the native HBITMAP, which is deleted here; null when
+        /// the native call gives no bitmap.
         /// </summary>
         public static Bitmap GetPartOfBitmap(IntPtr hBmpSrc, Rectangle prcDst)
         {
             RECT r = RECT.FromRectangle(prcDst);
             IntPtr PartBitmap = GetPartofBitmap(hBmpSrc, ref r);
-            return Image.FromHbitmap(PartBitmap);
+            if (PartBitmap == IntPtr.Zero) return null;
+            Bitmap part = Image.FromHbitmap(PartBitmap);
+            GDIHelper.DeleteObject(PartBitmap);
+            return part;
         }
         public static bool DrawControl(IntPtr hdcDst, Rectangle prcDst, uint nControlType, uint ctrState)
         {
@@ -153,7 +159,10 @@ namespace BribeVan.Drawing
             RECT r = RECT.FromRectangle(prcSrc);
             IntPtr hBitmap= ScreenSnapshotAPI(ref r);
             if (hBitmap == IntPtr.Zero) return null;
-            return Image.FromHbitmap(hBitmap);
+            // The snapshot is copied and its HBITMAP deleted.
+            Bitmap snapshot = Image.FromHbitmap(hBitmap);
+            GDIHelper.DeleteObject(hBitmap);
+            return snapshot;
         }
         /// <summary>
         /// Returns null when no snapshot bitmap is returned.
@@ -162,7 +171,9 @@ namespace BribeVan.Drawing
         {
             IntPtr sBitmap = ClientScreenSnapshot();
             if (sBitmap == IntPtr.Zero) return null;
-            return Image.FromHbitmap(sBitmap);
+            Bitmap snapshot = Image.FromHbitmap(sBitmap);
+            GDIHelper.DeleteObject(sBitmap);
+            return snapshot;
         }
     }
 }

@@ -80,9 +80,15 @@ namespace BribeVan.Drawing
         /// </summary>
         ~NativeScreenDC()
         {
-            // The finalizer calls the same release path, so a failed ReleaseDC throws from the
-            // finalizer thread as well.
-            DisposeResources();
+            // The finalizer calls the same release path, but a failed ReleaseDC is not thrown
+            // from the finalizer thread, where it would end the process.
+            try
+            {
+                DisposeResources();
+            }
+            catch (Win32Exception)
+            {
+            }
         }
     }
 }
