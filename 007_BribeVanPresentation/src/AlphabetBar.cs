@@ -67,9 +67,9 @@ namespace BribeVan.Presentation
 		{
 			get
 			{
-				// The letter comes from the fixed A–Z table, indexed by the native current index,
-				// so index 2 gives "C"; an index outside 0–25 throws IndexOutOfRangeException.
-				return AlphabetTable[CurrentIndex].ToString();
+				// The native bar gives its current letter, so index 2 gives "C" and no letter is
+				// given while none is chosen.
+				return UiAlphabetBarWrapperGetCurLetter(this.Handle);
 			}
 		}
 

@@ -254,6 +254,7 @@ namespace BribeVan.Presentation
         private bool vScroll;
         private string text;
         private Font font;
+        private Font defaultFont;
         private bool ownerDraw;
         private bool notifyMsgEnabled;
 
@@ -274,7 +275,7 @@ namespace BribeVan.Presentation
         public Control() : base()
         {
             // Every control starts with its own default font; Dispose releases it.
-            Font = new Font(FontFamily.GenericSansSerif, DefaultFontSize, DefaultFontStyle);
+            Font = defaultFont = new Font(FontFamily.GenericSansSerif, DefaultFontSize, DefaultFontStyle);
         }
 
         /// <summary>
@@ -519,10 +520,14 @@ namespace BribeVan.Presentation
             }
             set
             {
-                // The location is sent to the native window directly, with no IsHandleCreated
-                // check, and neither the cached x and y nor the equality test used by X and Y is
-                // touched.
-                UiWinSetPos(Handle, value.X, value.Y, 0, 0, 1);
+                // The cached x and y are kept as well, for a control whose window is not made
+                // yet, and the location reaches the native window once it exists.
+                x = value.X;
+                y = value.Y;
+                if (IsHandleCreated)
+                {
+                    UiWinSetPos(Handle, value.X, value.Y, 0, 0, 1);
+                }
 
                 OnLocationChanged(EventArgs.Empty);
             }
@@ -854,6 +859,12 @@ namespace BribeVan.Presentation
             {
                 if (value != font)
                 {
+                    // The default font that the constructor made is the control's own, and is
+                    // released when another takes its place.
+                    if (font != null && font == defaultFont)
+                    {
+                        font.Dispose();
+                    }
                     font = value;
 
                     // Figure out the weight, mzfc do not read style directly
@@ -861,10 +872,9 @@ namespace BribeVan.Presentation
                     var weight = FontWeight.FW_NORMAL;
                     var style = font.Style;
 
-                    // Only a style that is exactly Bold maps to bold weight; a mix such as Bold
-                    // with Italic falls through to Normal, because the native side keeps only a
-                    // weight.
-                    if (style == FontStyle.Bold)
+                    // Any style that holds Bold maps to bold weight, a mix such as Bold with
+                    // Italic too, because the native side keeps only a weight.
+                    if ((style & FontStyle.Bold) != 0)
                     {
                         weight = FontWeight.FW_BOLD;
                     }

@@ -118,13 +118,16 @@ namespace BribeVan.Presentation
         {
             // Native removal happens only once the owner has a handle. The list entry is removed
             // either way, and a control that is not in the list is ignored by List.Remove.
-            if (owner.IsHandleCreated)
+            lock (collection)
             {
-                owner.RemoveChild(control);
+                if (owner.IsHandleCreated)
+                {
+                    owner.RemoveChild(control);
+                }
+                // Remove does not dispose the control, unlike Clear, so the caller still owns it
+                // afterwards.
+                collection.Remove(control);
             }
-            // Remove does not dispose the control, unlike Clear, so the caller still owns it
-            // afterwards.
-            collection.Remove(control);
         }
 
         /// <summary>
@@ -134,7 +137,7 @@ namespace BribeVan.Presentation
         public virtual void Remove(int nIndex)
         {
             // The check runs under the lock, so the index cannot go stale between the check and
-            // the lookup. Remove(Control) takes no lock of its own.
+            // the lookup. Remove(Control) takes the same lock again.
             lock (collection)
             {
                 if (nIndex < 0 || nIndex >= collection.Count)
@@ -230,25 +233,25 @@ namespace BribeVan.Presentation
         /// <returns>如果找到匹配项，则为位于指定坐标的 Control；否则为 null。</returns>
         public Control FindControlByPoint(int x, int y)
         {
-            // A control is returned as soon as its ClientRectangle contains the point. Its
-            // children are searched only when it does not contain the point. The same x and y are
-            // passed down to nested collections unchanged.
+            // A control's children are searched first, in its own coordinates, so a child under
+            // the point wins over the control that holds it; otherwise the control is returned
+            // when its ClientRectangle contains the point.
             lock (collection)
             {
                 for (int i = 0, cnt = collection.Count; i < cnt; ++i)
                 {
                     Control item = collection[i];
-                    if (item.ClientRectangle.Contains(x, y))
-                    {
-                        return collection[i];
-                    }
                     if (item.HasChildren)
                     {
-                        Control ret = item.Controls.FindControlByPoint(x, y);
+                        Control ret = item.Controls.FindControlByPoint(x - item.X, y - item.Y);
                         if (ret != null)
                         {
                             return ret;
                         }
+                    }
+                    if (item.ClientRectangle.Contains(x, y))
+                    {
+                        return collection[i];
                     }
                 }
                 return null;

@@ -126,8 +126,7 @@ namespace BribeVan.Presentation
             get { return enabled; }
             set
             {
-                // The field starts false because the constructors never set it. Setting it to
-                // false before any change therefore sends nothing.
+                // A new item is enabled, so setting it to false reaches the native menu.
                 if (value != enabled)
                 {
                     enabled = value;
@@ -186,6 +185,7 @@ namespace BribeVan.Presentation
             itemText = text;
             itemImg = img;
             itemImgPressed = imgPressed;
+            enabled = true;
         }
     }
 

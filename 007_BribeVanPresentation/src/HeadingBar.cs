@@ -60,8 +60,10 @@ namespace BribeVan.Presentation
 			get
 			{
 				// Text is read from and written to the native bar object on every access, not
-				// cached in this control.
-				return UiHeadingBarWrapperGetBarText(Handle);
+				// cached in this control; the native call hands the text back as a BSTR.
+				string text;
+				UiHeadingBarWrapperGetBarText(Handle, out text);
+				return text;
 			}
 			set
 			{
@@ -116,7 +118,8 @@ namespace BribeVan.Presentation
 		// STDMETHOD(GetBarText) (_In_ UiHeadingBar * pObj,
 		// _Out_ BSTR * pbstrText) const
 		[DllImport("MZFCWrapper.dll", EntryPoint = "UiHeadingBarWrapperGetBarText")]
-		private static extern string UiHeadingBarWrapperGetBarText(IntPtr pObj);
+		private static extern int UiHeadingBarWrapperGetBarText(IntPtr pObj,
+			[MarshalAs(UnmanagedType.BStr)] out string pbstrText);
 
 		// STDMETHOD(SetBarText) (_In_ UiHeadingBar * pObj,
 		// _In_ const wchar_t * strText) const

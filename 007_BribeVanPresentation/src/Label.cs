@@ -154,8 +154,13 @@ namespace BribeVan.Presentation
                     if (OwnerDraw)
                         text = value;
                     // Any text change re-measures, but AutoResizeControl returns at once unless
-                    // AutoSize is on.
+                    // AutoSize is on; without it the label is only redrawn.
                     AutoResizeControl();
+                    if (!autoSize)
+                    {
+                        Invalidate();
+                        Update();
+                    }
                 }
             }
         }
@@ -228,20 +233,16 @@ namespace BribeVan.Presentation
             {
                 using (Graphics g = Graphics.FromHdc(hDC))
                 {
-                    // Splits on each CR and each LF separately. A CRLF pair therefore yields an
-                    // empty entry between them, which is measured and kept as a line as well.
-                    string[] lines = Text.Split(new[] { '\r', '\n' });
+                    // A CRLF pair, a lone CR and a lone LF each end one line.
+                    string[] lines = Text.Split(new[] { "\r\n", "\r", "\n" }, StringSplitOptions.None);
                     int height = 0;
                     int width = 0;
                     for (int i = 0; i < lines.Length; i++)
                     {
                         SizeF sz = g.MeasureString(lines[i], Font);
-                        // Even-indexed lines add LineSpace after their height and odd-indexed ones
-                        // do not. Three 20 px lines give 30 + 20 + 30 = 80.
-                        if (i % 2 == 0)//行数是偶数行
-                            height += (int)sz.Height + LineSpace;
-                        else//行数是奇数行
-                            height += (int)sz.Height;
+                        // Every line adds LineSpace above its height. Three 20 px lines give
+                        // 30 + 30 + 30 = 90.
+                        height += (int)sz.Height + LineSpace;
                         // The tallest line seen sets the slot height that OnPaintWin uses for
                         // every line.
                         linetHeight = Math.Max(linetHeight, (int)sz.Height);
@@ -251,9 +252,9 @@ namespace BribeVan.Presentation
                     txtSize = new Size(width, height);
                     try
                     {
-                        // Any failure while releasing is ignored, so the measured size is still
-                        // returned.
-                        g.ReleaseHdc(hDC);
+                        // The screen DC is given back; any failure while releasing is ignored, so
+                        // the measured size is still returned.
+                        NativeMethods.ReleaseDC(IntPtr.Zero, hDC);
                     }
                     catch (Exception)
                     { }
@@ -366,10 +367,9 @@ namespace BribeVan.Presentation
                 {
                     for (int i = 0; i < WrappedText.Count; i++)
                     {
-                        // Each line gets a slot of linetHeight below the previous one.
-                        // Even-indexed lines are pushed down by a further LineSpace, and the width
-                        // leaves TextMargin on both sides.
-                        Rectangle rectText = new Rectangle(pt.X, pt.Y + i * linetHeight + (i % 2 == 0 ? LineSpace : 0), e.ClientRectangle.Width - TextMargin * 2, linetHeight);
+                        // Each line gets a slot of linetHeight, LineSpace below the previous one,
+                        // and the width leaves TextMargin on both sides.
+                        Rectangle rectText = new Rectangle(pt.X, pt.Y + LineSpace + i * (linetHeight + LineSpace), e.ClientRectangle.Width - TextMargin * 2, linetHeight);
                         g.DrawString(WrappedText[i], Font, sb, rectText, fmat);
                     }
                 }

@@ -177,11 +177,11 @@ namespace BribeVan.Presentation
             }
 
             // For example, with three items, index 1 and selected true leave only item 1 selected;
-            // with selected false, item 1 is cleared and the others become selected.
+            // with selected false, item 1 is cleared and the others keep their state.
             for (int i = 0; i < list.Count; ++i)
             {
                 if (i != index)
-                    list[i].Selected = !selected;
+                    list[i].Selected = list[i].Selected && !selected;
                 else
                     list[i].Selected = selected;
             }

@@ -108,14 +108,14 @@ namespace BribeVan.Presentation
                                         newWidth = Width;
                                         // Width is taken as fixed. With a 400x200 image in a
                                         // 200-wide box the scale is 0.5, giving height 100,
-                                        // centred vertically.
-                                        newHeight = (int)(Image.Height * (Image.Width >= Width ? (float)Width / (float)Image.Width : (float)Image.Width / (float)Width));
+                                        // centred vertically; a narrower image is scaled up.
+                                        newHeight = (int)(Image.Height * ((float)Width / (float)Image.Width));
                                         destRect = new Rectangle(0, ((Height - newHeight) / 2), newWidth, newHeight);
                                     }
                                     else if (Image.Width < Image.Height)
                                     {
                                         newHeight = Height;
-                                        newWidth = (int)(Image.Width * (Image.Height >= Height ? (float)Height / (float)Image.Height : (float)Image.Height / (float)Height));
+                                        newWidth = (int)(Image.Width * ((float)Height / (float)Image.Height));
                                         destRect = new Rectangle((Width - newWidth) / 2, 0, newWidth, newHeight);
                                     }
                                     else 
@@ -169,10 +169,17 @@ namespace BribeVan.Presentation
         {
             if (File.Exists(imgPath))
             {
+                // A bitmap loaded from the previous location is this control's own and is
+                // released once the new one replaces it.
+                Image loaded = string.IsNullOrEmpty(imageLocation) ? null : Image;
                 imageLocation = imgPath;
                 // The loaded bitmap becomes owned by this control and is disposed together with
                 // it.
                 Image = new Bitmap(imgPath);
+                if (loaded != null)
+                {
+                    loaded.Dispose();
+                }
             }
             else
             {

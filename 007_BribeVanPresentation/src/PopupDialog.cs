@@ -565,19 +565,21 @@ namespace BribeVan.Presentation
             // native state and IsContinue queries native code.
             isShown = true;
             MzPopupDialogDlgDoModel(Handle, true, 0x80000000, 0);
+            // Released here, once the native dialog has left its modal run.
+            Dispose();
         }
 
         public void Close()
         {
-            // Cleared first, so IsContinue stops querying the native object that is about to be
-            // disposed.
+            // Cleared first, so IsContinue stops querying the native object, which ShowDialog
+            // disposes once the modal run has returned.
             isShown = false;
             try
             {
                 try
                 {
-                    // Ends the modal run with result 1. Any failure is swallowed so that disposal
-                    // and restoring the owner still run in finally.
+                    // Ends the modal run with result 1. Any failure is swallowed so that restoring
+                    // the owner still runs in finally.
                     MzPopupDialogDlgEndModel(Handle, 1);
                 }
                 catch (Exception)
@@ -586,7 +588,6 @@ namespace BribeVan.Presentation
             }
             finally
             {
-                Dispose();
                 // ParentWindow is set only by ShowDialog, so Close expects the dialog to have been
                 // shown.
                 NativeMethods.ShowWindow(ParentWindow.HWnd, NativeFormShowType.Show);
@@ -599,6 +600,9 @@ namespace BribeVan.Presentation
  
         public void Dispose()
         {
+            // A dialog that ShowDialog already released is not released again.
+            if (isDisposed)
+                return;
             Dispose(true);
             // Set even if cleanup failed, because Dispose(bool) swallows every exception.
             isDisposed = true;

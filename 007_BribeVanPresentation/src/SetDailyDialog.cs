@@ -10,7 +10,7 @@ namespace BribeVan.Presentation
 	/// Managed front for a native three-column picker dialog; values are pushed through
 	/// DailySetting and read back only after the user confirms.
 	/// </summary>
-	public class SetDailyDialog
+	public class SetDailyDialog : IDisposable
 	{
 		private IntPtr handle;
 		private DailySetting setting;
@@ -453,6 +453,7 @@ namespace BribeVan.Presentation
 				MzSetDailyAnimateWindow(this.handle, (uint)this.animateIn, true);
 				// Blocks until the user closes the dialog.
 				int modalResult = MzSetDailyDoModal(this.handle);
+				MzSetDailyAnimateWindow(this.handle, (uint)this.animateOut, false);
 				DialogResult result = (DialogResult)modalResult;
 				// Picked values are kept only on OK; on Cancel the values from the last OK stay in
 				// place.
@@ -463,10 +464,7 @@ namespace BribeVan.Presentation
 					this.selectedItem3Data = MzSetDailyGetItem3Data(this.handle);
 				}
 
-				// The native object is released here, so any later call that uses this handle
-				// works on a released object.
-				MzSetDailyDispose(this.handle);
-
+				// The native object stays for the next show and the settings; Dispose releases it.
 				return result;
 			}
 			catch
@@ -479,6 +477,25 @@ namespace BribeVan.Presentation
 			{
 				this.isShowing = false;
 			}
+		}
+
+		/// <summary>
+		/// Releases the native object once; a dialog that is not disposed releases it when it is
+		/// collected.
+		/// </summary>
+		public void Dispose()
+		{
+			if (this.handle != IntPtr.Zero)
+			{
+				MzSetDailyDispose(this.handle);
+				this.handle = IntPtr.Zero;
+			}
+			GC.SuppressFinalize(this);
+		}
+
+		~SetDailyDialog()
+		{
+			Dispose();
 		}
 		#endregion
 	}

@@ -136,10 +136,10 @@ namespace BribeVan.Presentation
                     if (EnableValueLock)
                     {
                         // This mirrors Max. With Max 100 and LockMax 80, setting Min to 90 stores
-                        // 79, and LockMin is then raised to 79.
-                        if (value > LockMax || value > Max)
+                        // 79, and LockMin is then raised to 79. An unset LockMax (-1) is no bound.
+                        if ((LockMax != -1 && value > LockMax) || value > Max)
                         {
-                            value = Math.Min(LockMax, Max) - 1;
+                            value = (LockMax == -1 ? Max : Math.Min(LockMax, Max)) - 1;
                         }
                         if (LockMin < value)
                         {
@@ -167,22 +167,22 @@ namespace BribeVan.Presentation
             }
             set
             {
-                // This compares against the cached position, which the getter refreshes from the
-                // native control.
-                if (value != currentValue)
+                // This compares against the native position, which the user may have dragged
+                // since the cache was last refreshed.
+                if (value != Value)
                 {
                     // The position is clamped to where the lock range and Min..Max overlap. With
                     // Min 0, Max 100 and a lock of 20..60, setting 5 stores 20 and setting 90
-                    // stores 60.
+                    // stores 60. An unset LockMax (-1) is no bound.
                     if (EnableValueLock)
                     {
                         if (value < LockMin || value < Min)
                         {
                             value = Math.Max(LockMin, Min);
                         }
-                        if (value > LockMax || value > Max)
+                        if ((LockMax != -1 && value > LockMax) || value > Max)
                         {
-                            value = Math.Min(LockMax, Max);
+                            value = LockMax == -1 ? Max : Math.Min(LockMax, Max);
                         }
                     }
                     else if (value < Min)
@@ -205,10 +205,11 @@ namespace BribeVan.Presentation
             set
             {
                 // Ignored while the lock is off, so enable the lock before setting LockMin or
-                // LockMax.
+                // LockMax. The native bar is given the range, so a drag keeps to it too.
                 if (EnableValueLock && value != lockMin)
                 {
                     lockMin = value;
+                    UiStatusBarSetValueLock(Handle, lockMin, lockMax);
                 }
             }
         }
@@ -221,6 +222,7 @@ namespace BribeVan.Presentation
                 if (EnableValueLock && value != lockMax)
                 {
                     lockMax = value;
+                    UiStatusBarSetValueLock(Handle, lockMin, lockMax);
                 }
             }
         }

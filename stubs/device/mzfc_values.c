@@ -824,10 +824,18 @@ EXPORT void UiHeadingBarWrapperDefaultPaintWin(void *pObj, void *hdcDst, void *p
     prop_set(o, "UiHeadingBarWrapperDefaultPaintWin#1", (int64_t)hdcDst);
 }
 
-EXPORT char * UiHeadingBarWrapperGetBarText(void *pObj)
+/* The text goes back as a BSTR: its length in bytes, then the text, which the caller frees. */
+EXPORT int32_t UiHeadingBarWrapperGetBarText(void *pObj, wchar **pbstrText)
 {
     Obj *o = obj_of(pObj);
-    return utf8(prop_str(o, "UiHeadingBarWrapperBarText#1"));
+    const wchar *s = prop_str(o, "UiHeadingBarWrapperBarText#1");
+    uint32_t n = (uint32_t)(wlen(s) * sizeof(wchar));
+    char *b = malloc(sizeof n + n + sizeof(wchar));
+    memcpy(b, &n, sizeof n);
+    if (n) memcpy(b + sizeof n, s, n);
+    memset(b + sizeof n + n, 0, sizeof(wchar));
+    *pbstrText = (wchar *)(b + sizeof n);
+    return 0;
 }
 
 EXPORT void UiHeadingBarWrapperSetBarText(void *pObj, const wchar *strText)
@@ -1377,11 +1385,12 @@ EXPORT int32_t UiStatusBarGetLockMin(void *pObj)
     return (int32_t)prop_get(o, "UiStatusBarLockMin#1", 0);
 }
 
+/* The lock range is kept where GetLockMin and GetLockMax read it, apart from the lock's flag. */
 EXPORT void UiStatusBarSetValueLock(void *pObj, int32_t min, int32_t max)
 {
     Obj *o = obj_of(pObj);
-    prop_set(o, "UiStatusBarValueLock#1", (int64_t)min);
-    prop_set(o, "UiStatusBarValueLock#2", (int64_t)max);
+    prop_set(o, "UiStatusBarLockMin#1", (int64_t)min);
+    prop_set(o, "UiStatusBarLockMax#1", (int64_t)max);
 }
 
 EXPORT void UiStatusBarSetStyle(void *pObj, int32_t barStyle)

@@ -109,9 +109,9 @@ namespace BribeVan.Presentation.Integration
 					{
 						child.Location = new System.Drawing.Point(0, 0);
 						child.Size = new System.Drawing.Size(Math.Min(this.ContentWidth, child.Width), this.ContentHeight);
-						// For Right, the container's X comes from Width alone, without this.X.
-						// With Width 240 and a child 60 wide, X is 179.
-						hostContainer.Location = new System.Drawing.Point(this.Width - child.Width - 1, this.Y);
+						// For Right, the container ends at the host's right edge. With X 0, Width
+						// 240 and a child 60 wide, X is 179.
+						hostContainer.Location = new System.Drawing.Point(this.X + this.Width - child.Width - 1, this.Y);
 						hostContainer.Size = new System.Drawing.Size(Math.Min(this.Width, child.Width + 1), this.Height);
 						break;
 					}
@@ -205,11 +205,12 @@ namespace BribeVan.Presentation.Integration
 		{
 			try
 			{
-				// The child is disposed together with the host; the container itself is not.
+				// The child and its container are disposed together with the host.
 				if (Child != null)
 				{
 					Child.Dispose();
 				}
+				hostContainer.Dispose();
 				base.Dispose(disposing);
 			}
 			catch (Exception)
