@@ -98,10 +98,17 @@ namespace BribeVan.Drawing
         {
             RECT r = RECT.FromRectangle(prcDst);
             IntPtr PartBitmap = GetPartofBitmap(hBmpSrc, ref r);
-            if (PartBitmap == IntPtr.Zero) return null;
-            Bitmap part = Image.FromHbitmap(PartBitmap);
-            GDIHelper.DeleteObject(PartBitmap);
-            return part;
+            return CopyAndDeleteHbitmap(PartBitmap);
+        }
+        /// <summary>
+        /// A Bitmap copied from a native HBITMAP, which is then deleted; null for a zero handle.
+        /// </summary>
+        static Bitmap CopyAndDeleteHbitmap(IntPtr hBitmap)
+        {
+            if (hBitmap == IntPtr.Zero) return null;
+            Bitmap bitmap = Image.FromHbitmap(hBitmap);
+            GDIHelper.DeleteObject(hBitmap);
+            return bitmap;
         }
         public static bool DrawControl(IntPtr hdcDst, Rectangle prcDst, uint nControlType, uint ctrState)
         {
@@ -158,11 +165,7 @@ namespace BribeVan.Drawing
         {
             RECT r = RECT.FromRectangle(prcSrc);
             IntPtr hBitmap= ScreenSnapshotAPI(ref r);
-            if (hBitmap == IntPtr.Zero) return null;
-            // The snapshot is copied and its HBITMAP deleted.
-            Bitmap snapshot = Image.FromHbitmap(hBitmap);
-            GDIHelper.DeleteObject(hBitmap);
-            return snapshot;
+            return CopyAndDeleteHbitmap(hBitmap);
         }
         /// <summary>
         /// Returns null when no snapshot bitmap is returned.
@@ -170,10 +173,7 @@ namespace BribeVan.Drawing
         public static Bitmap SnapshotClientScreen()
         {
             IntPtr sBitmap = ClientScreenSnapshot();
-            if (sBitmap == IntPtr.Zero) return null;
-            Bitmap snapshot = Image.FromHbitmap(sBitmap);
-            GDIHelper.DeleteObject(sBitmap);
-            return snapshot;
+            return CopyAndDeleteHbitmap(sBitmap);
         }
     }
 }
