@@ -11,7 +11,7 @@ namespace BribeVan.Core
 		private static extern bool SetLuxSensorState(bool bOpened);
 
 		[DllImport("PlatformAPIWrapper.dll", EntryPoint = "GetLuxSensorStateEx", SetLastError = true)]
-		private static extern bool GetLuxSendorState(ref bool bOpened);
+		private static extern bool GetLuxSensorState(ref bool bOpened);
 
 		[DllImport("PlatformAPIWrapper.dll", EntryPoint = "SetBackLightStateEx", SetLastError = true)]
 		private static extern bool SetBackLightState(bool bOpened);
@@ -31,33 +31,29 @@ namespace BribeVan.Core
 		/// </summary>
 		public static bool SetBackLightLevel(byte level)
 		{
-			bool flag = false;
-			bool result;
 			try
 			{
-				flag = BackLightAPI.SetBackLightLevel((uint)level);
-				result = flag;
+				return BackLightAPI.SetBackLightLevel((uint)level);
 			}
 			catch
 			{
-				result = false;
+				return false;
 			}
-			return result;
 		}
 
 		public static byte GetBackLighLevel()
 		{
 			// Stays zero if the native call fails or throws, so a failure reads as level 0.
-			uint num = 0u;
+			uint level = 0u;
 			try
 			{
-				BackLightAPI.GetBackLightLevel(ref num);
+				BackLightAPI.GetBackLightLevel(ref level);
 			}
 			catch
 			{
 			}
 			// Levels above 255 lose their high bits; 300 would come back as 44.
-			return (byte)num;
+			return (byte)level;
 		}
 
 		public static bool OpenBackLight()
@@ -78,7 +74,7 @@ namespace BribeVan.Core
 		public static bool IsLuxSensorOpened()
 		{
 			bool result = false;
-			BackLightAPI.GetLuxSendorState(ref result);
+			BackLightAPI.GetLuxSensorState(ref result);
 			return result;
 		}
 

@@ -27,13 +27,12 @@ namespace BribeVan.Core
 		{
 			get
 			{
-				uint num = 0u;
+				uint mode = 0u;
 				// If the native query fails, SipMode.None is returned instead of whatever value
-				// was left in num.
-				bool flag = GetSipModeEx(ref num);
-				if (flag)
+				// was left in mode.
+				if (GetSipModeEx(ref mode))
 				{
-					return (SipMode)num;
+					return (SipMode)mode;
 				}
 				return SipMode.None;
 			}
@@ -73,8 +72,7 @@ namespace BribeVan.Core
 
 		public static System.Drawing.Rectangle OpenSip(SipMode mode)
 		{
-			// This literal equals DefaultSipOffset.
-			return SipHelper.OpenSip(mode, 4294967295u);
+			return SipHelper.OpenSip(mode, DefaultSipOffset);
 		}
 
 		public static System.Drawing.Rectangle OpenSip(SipMode mode, uint offset)
@@ -96,10 +94,9 @@ namespace BribeVan.Core
 
 		public static A4SipMessage GetA4SipMessage()
 		{
-			uint num = SipHelper.MzGetA4SipMessageEx();
 			// A value outside the enum is cast without a check, so callers may see an undefined
 			// A4SipMessage.
-			return (A4SipMessage)num;
+			return (A4SipMessage)SipHelper.MzGetA4SipMessageEx();
 		}
 
 		public static System.Drawing.Rectangle GetVisibleDesktopArea()

@@ -49,16 +49,16 @@ namespace BribeVan.Core
 
 		public static void MakePhoneCall(string phoneNumber)
 		{
-			IntPtr zero = IntPtr.Zero;
-			// The literals match RIL_NCLASS_ALL and the dial constants above; a failed initialize
-			// is thrown to the caller, as nothing can be dialled without the radio.
-			Marshal.ThrowExceptionForHR(RIL_Initialize(1u, Telephony.pfnResult, Telephony.pfnNotify, 16711680u, 0u, ref zero));
+			IntPtr hRil = IntPtr.Zero;
+			// A failed initialize is thrown to the caller, as nothing can be dialled without the
+			// radio.
+			Marshal.ThrowExceptionForHR(RIL_Initialize(1u, Telephony.pfnResult, Telephony.pfnNotify, RIL_NCLASS_ALL, 0u, ref hRil));
 			byte[] bytes = Encoding.ASCII.GetBytes(phoneNumber + "\0");
 			// The number is sent as zero-terminated ASCII; non-ASCII digits become question marks.
-			RIL_Dial(zero, bytes, 1u, 2u);
+			RIL_Dial(hRil, bytes, RIL_CALLTYPE_VOICE, RIL_DIALOPT_PRESENTID);
 			// Deinitializing right after dialling relies on the dial request having been queued
 			// first.
-			RIL_Deinitialize(zero);
+			RIL_Deinitialize(hRil);
 		}
 
 		private static void OnResult(uint dwCode, int hrCmdID, IntPtr lpData, uint cbData, uint dwParam)
