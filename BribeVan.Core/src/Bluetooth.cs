@@ -111,8 +111,7 @@ namespace BribeVan.Core
         public static bool OpenBluetooth()
         {
             // Only a positive native result counts as success; zero or negative returns false.
-            int isSuc = SettingApiSwitchBTPower(true);
-            return isSuc > 0;
+            return SettingApiSwitchBTPower(true) > 0;
         }
 
         // 关闭蓝牙

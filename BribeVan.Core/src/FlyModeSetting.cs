@@ -10,13 +10,11 @@ namespace BribeVan.Core
 
         public static bool SetFlyMode(IntPtr hWnd, bool flyMode)
         {
-            Boolean bRet = false;
             // Any exception from the call, such as a missing entry point, yields false instead of
             // propagating.
             try
             {
-                bRet = MzSetFlyMode(hWnd, flyMode);
-                return bRet;
+                return MzSetFlyMode(hWnd, flyMode);
             }
             catch
             {

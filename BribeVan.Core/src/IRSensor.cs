@@ -70,8 +70,7 @@ namespace BribeVan.Core
             bool pbDetection = false;
             // A failed native call and "nothing detected" both return false, and callers cannot
             // tell them apart.
-            bool ret = IRSensorGetIRSensorDetection(ref pbDetection);
-            if (ret)
+            if (IRSensorGetIRSensorDetection(ref pbDetection))
             {
                 return pbDetection;
             }

@@ -99,8 +99,7 @@ namespace BribeVan.Core
         {
             // appType is cast to uint for the native call. Per the remarks, completion arrives
             // later as WM_MZSH_NET_CONNECT, so true does not mean the link is up yet.
-            int ret = CalllNotifyApiStartGprsConnect2(hMainWnd, (uint)appType);
-            return ret == RESULT_OK;
+            return CalllNotifyApiStartGprsConnect2(hMainWnd, (uint)appType) == RESULT_OK;
         }
 
         /// <summary>

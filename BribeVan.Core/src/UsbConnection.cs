@@ -62,7 +62,7 @@ namespace BribeVan.Core
         {
             // wParam is cast straight to UsbConnectionStatus with no range check. A repeated
             // status is dropped, and the event passes null as sender since the class is static.
-            UsbConnectionStatus newStatus = (UsbConnectionStatus)(int)wParam;
+            UsbConnectionStatus newStatus = (UsbConnectionStatus)wParam;
             if (lastStatus != newStatus)
             {
                 lastStatus = newStatus;
