@@ -51,17 +51,15 @@ namespace BribeVan.COM
             {
                 if (camera == null)
                     return PhotoSize.VGA;
-                int size = camera.GetPhotoSize();
                 // Cast straight from the device value, so the PhotoSize order must match the
                 // device's size codes.
-                return (PhotoSize)size; 
+                return (PhotoSize)camera.GetPhotoSize();
             }
             set
             {
                 if (camera != null)
                 {
-                    int size = (int)value;
-                    camera.SetPhotoSize(size);
+                    camera.SetPhotoSize((int)value);
                 }
             }
         }
@@ -166,11 +164,11 @@ namespace BribeVan.COM
         {
             if (camera == null)
                 return false;
-            bool readCamera = camera.InitDevice(hWnd);
+            bool result = camera.InitDevice(hWnd);
             // Marked initialised even when the device reports failure, so UnInitDevice and Dispose
             // still uninitialise it.
             isInitialized = true;
-            return readCamera;
+            return result;
         }
 
         public bool UnInitDevice()
