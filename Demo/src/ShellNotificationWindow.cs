@@ -68,7 +68,7 @@ namespace Demo
         void m_Image_Click(object sender, EventArgs e)
         {
             MzUserNotification notify = new MzUserNotification();
-            notify.ActionFlags = (uint)(ShellNotifyMsg.MUN_IMAGE_S);
+            notify.ActionFlags = ShellNotifyMsg.MUN_IMAGE_S;
             // The icon path is resolved against the application's startup folder, so
             // Images\Clock.png must be installed next to the executable.
             notify.szImageSmall = System.IO.Path.Combine(Application.StartupPath, @"Images\Clock.png");
@@ -79,7 +79,7 @@ namespace Demo
         void m_Dialog_Click(object sender, EventArgs e)
         {
             MzUserNotification notify = new MzUserNotification();
-            notify.ActionFlags = (uint)(ShellNotifyMsg.MUN_DIALOG);
+            notify.ActionFlags = ShellNotifyMsg.MUN_DIALOG;
             notify.szTiTle = "对话框通知消息";
             notify.szTip = "俺是对话框通知消息！";
             notify.szDefaultBtnName = "卡卡";
@@ -94,7 +94,7 @@ namespace Demo
             MzUserNotification notify = new MzUserNotification();
             // The sound and vibrate flags are combined with a bitwise OR, so both happen in one
             // notification.
-            notify.ActionFlags = (uint)(ShellNotifyMsg.MUN_SOUND | ShellNotifyMsg.MUN_VIBRATE);
+            notify.ActionFlags = ShellNotifyMsg.MUN_SOUND | ShellNotifyMsg.MUN_VIBRATE;
             notify.dwPlaySoundPeriod = 0;
             notify.dwVibratePeriod = 0;
             notify.szSound = @"\Windows\RingTone\信息_精灵.lnk";
@@ -104,7 +104,7 @@ namespace Demo
         void m_VibrateBtn_Click(object sender, EventArgs e)
         {
             MzUserNotification notify = new MzUserNotification();
-            notify.ActionFlags = (uint)ShellNotifyMsg.MUN_VIBRATE;
+            notify.ActionFlags = ShellNotifyMsg.MUN_VIBRATE;
             notify.dwVibratePeriod = 3;
 
             notifyHandle = ShellNotifyMsg.MzSetUserNotification(notifyHandle, ref notify);
@@ -114,7 +114,7 @@ namespace Demo
         {
             
             MzUserNotification   notify=new MzUserNotification();
-                notify.ActionFlags = (uint)ShellNotifyMsg.MUN_SOUND;
+                notify.ActionFlags = ShellNotifyMsg.MUN_SOUND;
                 notify.dwPlaySoundPeriod = 0;
                 notify.szSound = @"\Windows\RingTone\信息_精灵.lnk";
                
