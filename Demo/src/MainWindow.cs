@@ -68,13 +68,10 @@ namespace Demo
             // is sized from them.
             base.OnLoad(e);
 
-            MultithreadInitControls();
+            InitControls();
         }
 
-        /// <summary>
-        /// Despite the name, everything here runs on the UI thread inside OnLoad.
-        /// </summary>
-        private void MultithreadInitControls()
+        private void InitControls()
         {
             // scroll panel
             scrollPanel = new ScrollableControl();
@@ -208,7 +205,7 @@ namespace Demo
         void toastButton_Click(object sender, EventArgs e)
         {
             // Shown for 5000 milliseconds.
-            Toast.Show(this, "啊哈！Toast！",5000);
+            Toast.Show(this, "啊哈！Toast！",Toast.LongDuration);
         }
 
         /// <summary>
@@ -237,7 +234,7 @@ namespace Demo
             popDlgFromControl.Buttons.Add(btn0);
 
             PopupDialogButton btn1 = new PopupDialogButton("取消");
-            btn1.Click += new EventHandler(btn2_Click);
+            btn1.Click += new EventHandler(btn1_Click);
             popDlgFromControl.Buttons.Add(btn1);
 
             PopupDialogButton btn2 = new PopupDialogButton("不知道干啥");
@@ -247,10 +244,7 @@ namespace Demo
             popDlgFromControl.ShowDialog();
         }
 
-        /// <summary>
-        /// Wired to the second button (btn1, "取消") despite the name btn2_Click.
-        /// </summary>
-        private void btn2_Click(object sender, EventArgs e)
+        private void btn1_Click(object sender, EventArgs e)
         {
             MessageBox.Show("你点击了“取消”按钮！");
         }
