@@ -51,7 +51,7 @@ namespace GoogleMaps.StaticMap
             {
                 // Clamped to 0..640, the largest size the Static Maps API serves; the event is
                 // raised even when the value is unchanged.
-                base.Width = Math.Max(0, Math.Min(640, value));
+                base.Width = Math.Max(0, Math.Min(MaxWidth, value));
                 this.OnPropertyChanged(new PropertyChangedEventArgs("Width"));
             }
         }
@@ -64,7 +64,7 @@ namespace GoogleMaps.StaticMap
             }
             set
             {
-                base.Height = Math.Max(0, Math.Min(640, value));
+                base.Height = Math.Max(0, Math.Min(MaxHeight, value));
                 this.OnPropertyChanged(new PropertyChangedEventArgs("Height"));
             }
         }
@@ -77,7 +77,7 @@ namespace GoogleMaps.StaticMap
             }
             set
             {
-                base.Size = new Size(Math.Max(0, Math.Min(640, value.Width)), Math.Max(0, Math.Min(640, value.Height)));
+                base.Size = new Size(Math.Max(0, Math.Min(MaxWidth, value.Width)), Math.Max(0, Math.Min(MaxHeight, value.Height)));
                 this.OnPropertyChanged(new PropertyChangedEventArgs("Size"));
             }
         }
