@@ -73,13 +73,13 @@ namespace GoogleMaps
 
                     // The pattern is case sensitive, so a lowercase letter finds no match and
                     // throws, and the ToUpper below never changes anything.
-                    Regex x = new Regex(@"[0-9A-Z]");
+                    Regex labelPattern = new Regex(@"[0-9A-Z]");
 
-                    MatchCollection col = x.Matches(value);
+                    MatchCollection matches = labelPattern.Matches(value);
 
                     // Since the value is one character long, a count of one means that character
                     // is a digit or an uppercase letter.
-                    if (col.Count != 1)
+                    if (matches.Count != 1)
                     {
                         throw new Exception("地图标记中的标签文本最多只能有一个字符，且必须为{0~9A~Z}中的一个。也可以设置为空。");
                     }

@@ -90,16 +90,16 @@ namespace GoogleMaps.StaticMap
                 string partName = fileName + ".part";
                 Stream outStream = File.Create(partName);
 
-                int l;
+                int bytesRead;
                 try
                 {
                     // Copies in 1024-byte chunks until Read returns 0, which marks the end of the
                     // stream.
                     do
                     {
-                        l = inStream.Read(buffer, 0, buffer.Length);
-                        if (l > 0) outStream.Write(buffer, 0, l);
-                    } while (l > 0);
+                        bytesRead = inStream.Read(buffer, 0, buffer.Length);
+                        if (bytesRead > 0) outStream.Write(buffer, 0, bytesRead);
+                    } while (bytesRead > 0);
 
                     // Close the streams
                     inStream.Close();
