@@ -51,10 +51,8 @@ namespace BribeVan.Drawing
 
         public static IntPtr GetWindowDC(IntPtr hWnd)
         {
-            IntPtr hdc = IntPtr.Zero;
-            // The value assigned at declaration is overwritten at once; a zero result is turned
-            // into an exception.
-            hdc = GetWindowDCCE(hWnd);
+            // A zero result is turned into an exception.
+            IntPtr hdc = GetWindowDCCE(hWnd);
             if (hdc == System.IntPtr.Zero)
                 throw new Win32Exception(Marshal.GetLastWin32Error(), "GetWindowDC函数执行失败");
             return hdc;
@@ -62,8 +60,7 @@ namespace BribeVan.Drawing
 
         public static IntPtr GetDC(IntPtr hWnd)
         {
-            IntPtr hdc = IntPtr.Zero;
-            hdc = GetDCCE(hWnd);
+            IntPtr hdc = GetDCCE(hWnd);
             if (hdc == System.IntPtr.Zero)
                 throw new Win32Exception(Marshal.GetLastWin32Error(), "GetDC函数执行失败！");
             return hdc;
@@ -117,26 +114,24 @@ namespace BribeVan.Drawing
 
             using (Graphics img = Graphics.FromImage(image))
             {
-                // Here hdcSrc holds the HDC of gx and hdcDest holds the HDC of the image, and they
-                // are used in that order in AlphaBlend below.
-                IntPtr hdcSrc = gx.GetHdc(), hdcDest = img.GetHdc();
-                BlendFunction rasterOpration = default(BlendFunction);
-                rasterOpration.BlendOp = 0; // AC_SRC_OVER
-                rasterOpration.BlendFlags = 0;
+                IntPtr hdcDest = gx.GetHdc(), hdcSrc = img.GetHdc();
+                BlendFunction blendFunction = default(BlendFunction);
+                blendFunction.BlendOp = (byte)BlendOperation.AC_SRC_OVER;
+                blendFunction.BlendFlags = (byte)BlendFlags.Zero;
                 // SourceConstantAlpha scales the whole source: 0 is fully transparent and 255
                 // keeps the source opacity, for example 128 is about 50 percent. AlphaFormat 0
                 // ignores any per-pixel alpha.
-                rasterOpration.SourceConstantAlpha = transp; //0-255
-                rasterOpration.AlphaFormat = 0;
+                blendFunction.SourceConstantAlpha = transp; //0-255
+                blendFunction.AlphaFormat = 0;
 
-                GDIHelper.AlphaBlend(hdcSrc, x, y,
-                    image.Width, image.Height, hdcDest, 0, 0,
-                    image.Width, image.Height, rasterOpration);
+                GDIHelper.AlphaBlend(hdcDest, x, y,
+                    image.Width, image.Height, hdcSrc, 0, 0,
+                    image.Width, image.Height, blendFunction);
 
                 // Both HDCs are released inside the using block, before the image's Graphics is
                 // disposed.
-                gx.ReleaseHdc(hdcSrc);
-                img.ReleaseHdc(hdcDest);
+                gx.ReleaseHdc(hdcDest);
+                img.ReleaseHdc(hdcSrc);
             }
         }
     }

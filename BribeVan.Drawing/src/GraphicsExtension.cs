@@ -21,22 +21,22 @@ namespace BribeVan.Drawing
             using (Graphics srcGx = Graphics.FromImage(image))
             {
                 IntPtr hDestDC = gx.GetHdc();
-                IntPtr hScrDC = srcGx.GetHdc();
+                IntPtr hSrcDC = srcGx.GetHdc();
 
                 BlendFunction bf = new BlendFunction();
-                bf.BlendOp = 0;
-                bf.BlendFlags = 0;
+                bf.BlendOp = (byte)BlendOperation.AC_SRC_OVER;
+                bf.BlendFlags = (byte)BlendFlags.Zero;
                 bf.SourceConstantAlpha = transparency;
                 // AlphaFormat 0 ignores any per-pixel alpha in the bitmap, so only
                 // SourceConstantAlpha affects the result.
                 bf.AlphaFormat = 0;
 
-                GDIHelper.AlphaBlend(hDestDC, x, y, image.Width, image.Height, hScrDC,
+                GDIHelper.AlphaBlend(hDestDC, x, y, image.Width, image.Height, hSrcDC,
                     0, 0, image.Width, image.Height, bf);
 
                 // Both device contexts are released before the using block disposes srcGx.
                 gx.ReleaseHdc(hDestDC);
-                srcGx.ReleaseHdc(hScrDC);
+                srcGx.ReleaseHdc(hSrcDC);
             }
         }
 
@@ -117,8 +117,7 @@ namespace BribeVan.Drawing
             g.Dispose();
         }
         /// <summary>
-        /// Copies from the top-left of gxSrc into gxDest; note the parameter names run opposite to
-        /// the direction of the copy.
+        /// Copies from the top-left of gxSrc into gxDest.
         /// </summary>
         static void CopyGraphics(Graphics gxSrc, Graphics gxDest, int width, int height)
         {
