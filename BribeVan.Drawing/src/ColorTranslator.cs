@@ -12,7 +12,6 @@ namespace BribeVan.Drawing
         /// <returns></returns>
         public static string ToHex(System.Drawing.Color c)
         {
-            string str = string.Empty;
             // An empty Color gives an empty string, not "0x000000".
             if (!c.IsEmpty)
             {
@@ -20,7 +19,7 @@ namespace BribeVan.Drawing
                 // gives "0xFF8000".
                 return "0x" +c.R.ToString("X2", null) +  c.G.ToString("X2", null) + c.B.ToString("X2", null);
             }
-            return str;
+            return string.Empty;
         }
         /// <summary>
         /// 将RGB转换成16进制值兵给予#号前缀
@@ -29,13 +28,12 @@ namespace BribeVan.Drawing
         /// <returns></returns>
         public static string ToHtml(Color c)
         {
-            string str = string.Empty;
             if (!c.IsEmpty)
             {
                 // Same six-digit format with a "#" prefix, which FromHtml reads back.
                 return  "#" + c.R.ToString("X2", null) + c.G.ToString("X2", null) + c.B.ToString("X2", null);
             }
-            return str;
+            return string.Empty;
         }
 
         /// <summary>
@@ -45,7 +43,7 @@ namespace BribeVan.Drawing
         /// <returns></returns>
         public static Color FromHtml(string htmlColor)
         {
-            Color empty = Color.Empty;
+            Color color = Color.Empty;
             // A null or empty input gives Color.Empty.
             if ((htmlColor != null) && (htmlColor.Length != 0))
             {
@@ -55,26 +53,26 @@ namespace BribeVan.Drawing
                     {
                         // Convert.ToInt32 throws FormatException when a pair of characters is not
                         // valid hex.
-                        empty = Color.FromArgb(Convert.ToInt32(htmlColor.Substring(1, 2), 16), Convert.ToInt32(htmlColor.Substring(3, 2), 0x10), Convert.ToInt32(htmlColor.Substring(5, 2), 0x10));
+                        color = Color.FromArgb(Convert.ToInt32(htmlColor.Substring(1, 2), 16), Convert.ToInt32(htmlColor.Substring(3, 2), 0x10), Convert.ToInt32(htmlColor.Substring(5, 2), 0x10));
                     }
                     else if (htmlColor.Length == 4)
                     {
                         // Three-digit shorthand repeats each digit, for example "#F80" becomes FF,
                         // 88, 00, which is 255, 136, 0.
-                        string str = char.ToString(htmlColor[1]);
-                        string str2 = char.ToString(htmlColor[2]);
-                        string str3 = char.ToString(htmlColor[3]);
-                        empty = Color.FromArgb(Convert.ToInt32(str + str, 0x10), Convert.ToInt32(str2 + str2, 0x10), Convert.ToInt32(str3 + str3, 0x10));
+                        string red = char.ToString(htmlColor[1]);
+                        string green = char.ToString(htmlColor[2]);
+                        string blue = char.ToString(htmlColor[3]);
+                        color = Color.FromArgb(Convert.ToInt32(red + red, 0x10), Convert.ToInt32(green + green, 0x10), Convert.ToInt32(blue + blue, 0x10));
                     }
                 }
                 // Only "LightGrey", matched without regard to case, is recognised as a name; other
                 // names and other lengths give Color.Empty.
-                if (empty.IsEmpty && string.Equals(htmlColor, "LightGrey", StringComparison.OrdinalIgnoreCase))
+                if (color.IsEmpty && string.Equals(htmlColor, "LightGrey", StringComparison.OrdinalIgnoreCase))
                 {
-                    empty = Color.LightGray;
+                    color = Color.LightGray;
                 }
             }
-            return empty;
+            return color;
         }
     }
 }

@@ -66,27 +66,17 @@ namespace BribeVan.Drawing
         {
             // Each Color is packed into a native RGB value by MzDrawHelper.GetRGB; alpha is not
             // part of the NativeGradientButtonColor fields.
-            uint cr1 = (uint)MzDrawHelper.GetRGB(NormalColor1);
-            uint cr2 = (uint)MzDrawHelper.GetRGB(NormalColor2);
-            uint cr3 = (uint)MzDrawHelper.GetRGB(NormalColor3);
-            uint cr4 = (uint)MzDrawHelper.GetRGB(NormalColor4);
-
-            uint cr1s = (uint)MzDrawHelper.GetRGB(PressedColor1);
-            uint cr2s = (uint)MzDrawHelper.GetRGB(PressedColor2);
-            uint cr3s = (uint)MzDrawHelper.GetRGB(PressedColor3);
-            uint cr4s = (uint)MzDrawHelper.GetRGB(PressedColor4);
-
             // Field order matches FromGBC, so a round trip keeps each colour in the same slot.
             return new NativeGradientButtonColor()
             {
-                cr1 = cr1,
-                cr2 = cr2,
-                cr3 = cr3,
-                cr4 = cr4,
-                cr1s = cr1s,
-                cr2s = cr2s,
-                cr3s = cr3s,
-                cr4s = cr4s
+                cr1 = (uint)MzDrawHelper.GetRGB(NormalColor1),
+                cr2 = (uint)MzDrawHelper.GetRGB(NormalColor2),
+                cr3 = (uint)MzDrawHelper.GetRGB(NormalColor3),
+                cr4 = (uint)MzDrawHelper.GetRGB(NormalColor4),
+                cr1s = (uint)MzDrawHelper.GetRGB(PressedColor1),
+                cr2s = (uint)MzDrawHelper.GetRGB(PressedColor2),
+                cr3s = (uint)MzDrawHelper.GetRGB(PressedColor3),
+                cr4s = (uint)MzDrawHelper.GetRGB(PressedColor4)
             };
         }
 
@@ -117,7 +107,7 @@ namespace BribeVan.Drawing
         /// Convert NativeGradientButtonColor to GradientButtonColor.
         /// </summary>
         /// <param name="ngbc"></param>
-        /// <returns>返回NGBC结构体对象的FradientButtonColor组件对象。</returns>
+        /// <returns>返回NGBC结构体对象的GradientButtonColor组件对象。</returns>
         public static GradientButtonColor FromGBC(NativeGradientButtonColor ngbc)
         {
             // The struct fields are passed in the same normal-then-pressed order that ToGBC fills
