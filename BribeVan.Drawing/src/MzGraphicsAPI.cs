@@ -13,7 +13,7 @@ namespace BribeVan.Drawing
         /// </summary>
         [DllImport("MZFCWrapper.dll", EntryPoint = "AnimateBitmapEx", SetLastError = true)]
         private static extern void 
-            AninateBitmap(IntPtr hBmp1, IntPtr hBmp2, IntPtr hdcDst, ref RECT prcDst, uint animType, int nSpeedH, int nSpeedV);
+            AnimateBitmap(IntPtr hBmp1, IntPtr hBmp2, IntPtr hdcDst, ref RECT prcDst, uint animType, int nSpeedH, int nSpeedV);
         [DllImport("MZFCWrapper.dll", EntryPoint = "FreeMzResModuleEx", SetLastError = true)]
         public static extern void FreeMzResModule();
         [DllImport("MZFCWrapper.dll", EntryPoint = "FreeMzResV2ModuleEx", SetLastError = true)]
@@ -75,12 +75,12 @@ namespace BribeVan.Drawing
             (Bitmap img1,Bitmap img2, IntPtr hdc, Rectangle rect,AnimationType animType, int speedH, int speedV){
             try
             {
-                RECT rectar = RECT.FromRectangle(rect);
+                RECT r = RECT.FromRectangle(rect);
                 // Each GetHbitmap call creates a new GDI bitmap handle, deleted once the animation
                 // has run.
                 IntPtr hBmp1 = img1.GetHbitmap(), hBmp2 = img2.GetHbitmap();
-                AninateBitmap(hBmp1, hBmp2, hdc,
-                    ref rectar, (uint)animType, speedH, speedV);
+                AnimateBitmap(hBmp1, hBmp2, hdc,
+                    ref r, (uint)animType, speedH, speedV);
                 GDIHelper.DeleteObject(hBmp1);
                 GDIHelper.DeleteObject(hBmp2);
                 return true;
@@ -97,8 +97,8 @@ namespace BribeVan.Drawing
         public static Bitmap GetPartOfBitmap(IntPtr hBmpSrc, Rectangle prcDst)
         {
             RECT r = RECT.FromRectangle(prcDst);
-            IntPtr PartBitmap = GetPartofBitmap(hBmpSrc, ref r);
-            return CopyAndDeleteHbitmap(PartBitmap);
+            IntPtr hPartBitmap = GetPartofBitmap(hBmpSrc, ref r);
+            return CopyAndDeleteHbitmap(hPartBitmap);
         }
         /// <summary>
         /// A Bitmap copied from a native HBITMAP, which is then deleted; null for a zero handle.
@@ -172,8 +172,8 @@ namespace BribeVan.Drawing
         /// </summary>
         public static Bitmap SnapshotClientScreen()
         {
-            IntPtr sBitmap = ClientScreenSnapshot();
-            return CopyAndDeleteHbitmap(sBitmap);
+            IntPtr hBitmap = ClientScreenSnapshot();
+            return CopyAndDeleteHbitmap(hBitmap);
         }
     }
 }
