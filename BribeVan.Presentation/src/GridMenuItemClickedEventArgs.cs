@@ -1,7 +1,22 @@
+using System;
 namespace BribeVan.Presentation
 {
-    /// <summary>
-    /// Raised when a grid menu item is clicked.
-    /// </summary>
-    public delegate void GridMenuItemClickedEventHandler(object sender,GridMenuItemClickedEventArgs e);
+	public class GridMenuItemClickedEventArgs : EventArgs
+	{
+		private GridMenuItem clickedItem;
+		public GridMenuItem Item
+		{
+			get
+			{
+				return this.clickedItem;
+			}
+		}
+		/// <summary>
+		/// Item is fixed here and read-only afterwards; null passes through unchecked.
+		/// </summary>
+		public GridMenuItemClickedEventArgs(GridMenuItem clickedItem)
+		{
+			this.clickedItem = clickedItem;
+		}
+	}
 }
