@@ -189,18 +189,18 @@ namespace BribeVan.Presentation
         {
             // Throws unless Parent is a Form. Matching children are added to the form and shown,
             // all others are removed and hidden. The form is then repainted at once.
-            ControlCollection me = ((Form)Parent).Controls;
+            ControlCollection formControls = ((Form)Parent).Controls;
             int count = collection.Count;
             for (int j = 0; j < count; j++)
             {
                 if (collection[j].paraIndex == buttonBarIndex)
                 {
-                    me.Add(collection[j].childControl);
+                    formControls.Add(collection[j].childControl);
                     collection[j].childControl.Visible = true;
                 }
                 else
                 {
-                    me.Remove(collection[j].childControl);
+                    formControls.Remove(collection[j].childControl);
                     collection[j].childControl.Visible = false;
                 }
             }

@@ -58,7 +58,7 @@ namespace BribeVan.Presentation
         /// Cached button count. It is used before the native handle exists and as the upper bound
         /// in HighlightButton.
         /// </summary>
-        private int defaultButtonCount = 4;
+        private int buttonCount = 4;
         private int highlightButtonIndex = -1;
 
         /// <summary>
@@ -89,15 +89,15 @@ namespace BribeVan.Presentation
                 // returns the native count.
                 if (IsHandleCreated) 
                 {
-                    this.defaultButtonCount = UiToolbar_IconGetButtonCount(this.Handle);
+                    this.buttonCount = UiToolbar_IconGetButtonCount(this.Handle);
                 }
-                return this.defaultButtonCount;
+                return this.buttonCount;
             }
             set
             {
-                if (value != this.defaultButtonCount)
+                if (value != this.buttonCount)
                 {
-                    this.defaultButtonCount = value;
+                    this.buttonCount = value;
                     if (IsHandleCreated)
                     {
                         UiToolbar_IconSetButtonCount(this.Handle, value);
@@ -125,7 +125,7 @@ namespace BribeVan.Presentation
                 // Indexes at or above the cached button count are ignored without error. Negative
                 // values are not rejected. The bound is the cached count, which the getter
                 // refreshes.
-                if (value >= this.defaultButtonCount)
+                if (value >= this.buttonCount)
                     return;
                 if (value != this.highlightButtonIndex)
                 {
@@ -153,8 +153,8 @@ namespace BribeVan.Presentation
             {
                 // The resource type is passed as its numeric value in decimal text; a value of 10
                 // becomes "10".
-                string resIdStr = ((int)resType).ToString();
-                UiToolbar_IconLoadButtonIcon(Handle, nIndex, hInst, resIdStr, resId);
+                string resTypeStr = ((int)resType).ToString();
+                UiToolbar_IconLoadButtonIcon(Handle, nIndex, hInst, resTypeStr, resId);
             }
         }
 
@@ -171,8 +171,8 @@ namespace BribeVan.Presentation
             {
                 // Same encoding of the resource type as SetButtonIcon, so a value of 10 becomes
                 // "10".
-                string resIdStr = ((int)resType).ToString();
-                UiToolbar_IconLoadButtonIcon_Disabled(Handle, nIndex, hInst, resIdStr, resId);
+                string resTypeStr = ((int)resType).ToString();
+                UiToolbar_IconLoadButtonIcon_Disabled(Handle, nIndex, hInst, resTypeStr, resId);
             }
         }
 

@@ -45,7 +45,7 @@ namespace BribeVan.Presentation
         private bool autoSize;
         private Bitmap bmpLabel;
         private List<string> wrappedText;  
-        private int linetHeight;
+        private int lineHeight;
         private string text = String.Empty;
         private ContentAlignment txtAlign;
         private Font font;
@@ -245,7 +245,7 @@ namespace BribeVan.Presentation
                         height += (int)sz.Height + LineSpace;
                         // The tallest line seen sets the slot height that OnPaintWin uses for
                         // every line.
-                        linetHeight = Math.Max(linetHeight, (int)sz.Height);
+                        lineHeight = Math.Max(lineHeight, (int)sz.Height);
                         width = Math.Max(width, (int)sz.Width);
                         WrappedText.Add(lines[i]);
                     }
@@ -367,9 +367,9 @@ namespace BribeVan.Presentation
                 {
                     for (int i = 0; i < WrappedText.Count; i++)
                     {
-                        // Each line gets a slot of linetHeight, LineSpace below the previous one,
+                        // Each line gets a slot of lineHeight, LineSpace below the previous one,
                         // and the width leaves TextMargin on both sides.
-                        Rectangle rectText = new Rectangle(pt.X, pt.Y + LineSpace + i * (linetHeight + LineSpace), e.ClientRectangle.Width - TextMargin * 2, linetHeight);
+                        Rectangle rectText = new Rectangle(pt.X, pt.Y + LineSpace + i * (lineHeight + LineSpace), e.ClientRectangle.Width - TextMargin * 2, lineHeight);
                         g.DrawString(WrappedText[i], Font, sb, rectText, fmat);
                     }
                 }

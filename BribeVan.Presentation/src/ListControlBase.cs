@@ -336,15 +336,15 @@ namespace BribeVan.Presentation
         /// <summary>
         /// 项目选中事件处理程序。
         /// </summary>
-        private ItemSelectedEventHandler itemSelectedHandlerHandler;
+        private ItemSelectedEventHandler itemSelectedHandler;
 
         /// <summary>
         /// 触发项目选中事件。
         /// </summary>
         public event ItemSelectedEventHandler ItemSelected
         {
-            add { this.itemSelectedHandlerHandler += value; }
-            remove { this.itemSelectedHandlerHandler -= value; }
+            add { this.itemSelectedHandler += value; }
+            remove { this.itemSelectedHandler -= value; }
         }
 
         /// <summary>
@@ -353,7 +353,7 @@ namespace BribeVan.Presentation
         /// <param name="e">事件参数。</param>
         protected virtual void OnItemSelected(ItemSelectedEventArgs e)
         {
-            var handler = this.itemSelectedHandlerHandler;
+            var handler = this.itemSelectedHandler;
             if (handler != null)
             {
                 handler(this, e);

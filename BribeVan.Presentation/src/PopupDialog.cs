@@ -489,10 +489,10 @@ namespace BribeVan.Presentation
                 }
                 // Reached only when the click did not close the dialog, so a closing button never
                 // raises its Click event. In AutoClose mode every button click ends up here.
-                var box = Buttons.GetButtonById(uButtonID);
-                if (box != null)
+                var button = Buttons.GetButtonById(uButtonID);
+                if (button != null)
                 {
-                    box.RaiseClickEvent();
+                    button.RaiseClickEvent();
                 }
             }
         }

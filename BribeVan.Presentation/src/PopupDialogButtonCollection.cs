@@ -12,7 +12,7 @@ namespace BribeVan.Presentation
         /// Shared by every collection because it is static. Ids start at 0x12000000 only after
         /// ResetButtonsId has run.
         /// </summary>
-        private static uint FirstButtonId;
+        private static uint nextButtonId;
 
         /// <summary>
         /// 所属的弹出对话框.
@@ -45,7 +45,7 @@ namespace BribeVan.Presentation
         private uint GenerateNewId()
         {
             lock (this)
-                return FirstButtonId++;
+                return nextButtonId++;
         }
 
         /// <summary>
@@ -58,7 +58,7 @@ namespace BribeVan.Presentation
                 // Restarts the shared counter and renumbers buttons in list order, so three
                 // buttons get 0x12000000, 0x12000001 and 0x12000002. Because the counter is
                 // static, a reset on any collection restarts numbering for all of them.
-                FirstButtonId = 0x12000000u;
+                nextButtonId = PopupDialog.FirstButtonId;
                 for (int i = 0; i < Count; i++)
                     this[i].Id = GenerateNewId();
             }
@@ -85,7 +85,7 @@ namespace BribeVan.Presentation
         {
             // Ids below this base are never handed out by ResetButtonsId, so they return null
             // without a scan.
-            if (buttonId < 0x12000000u)
+            if (buttonId < PopupDialog.FirstButtonId)
                 return null;
 
             lock (this)

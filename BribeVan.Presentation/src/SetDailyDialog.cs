@@ -64,7 +64,7 @@ namespace BribeVan.Presentation
 		[
 			DllImport(@"MZFCWrapper.dll")
 		]
-		private static extern int MzSetDailyMaxDaysInMonth(IntPtr pObj, int iMonyhs, int Years);
+		private static extern int MzSetDailyMaxDaysInMonth(IntPtr pObj, int iMonths, int iYears);
 		[
 			DllImport(@"MZFCWrapper.dll")
 		]
