@@ -526,7 +526,7 @@ namespace BribeVan.Presentation
                 y = value.Y;
                 if (IsHandleCreated)
                 {
-                    UiWinSetPos(Handle, value.X, value.Y, 0, 0, 1);
+                    UiWinSetPos(Handle, value.X, value.Y, 0, 0, MzUser.SP_NOSIZE);
                 }
 
                 OnLocationChanged(EventArgs.Empty);
@@ -554,10 +554,10 @@ namespace BribeVan.Presentation
 
                     if (IsHandleCreated)
                     {
-                        // Flag 1 is passed for moves and flag 2 for resizes; the size or position
-                        // that is not changing is read back from the window and passed along
-                        // unchanged.
-                        UiWinSetPos(Handle, value, Y, Width, Height, 1);
+                        // SP_NOSIZE is passed for moves and SP_NOMOVE for resizes; the size or
+                        // position that is not changing is read back from the window and passed
+                        // along unchanged.
+                        UiWinSetPos(Handle, value, Y, Width, Height, MzUser.SP_NOSIZE);
                     }
 
                     OnLocationChanged(EventArgs.Empty);
@@ -586,7 +586,7 @@ namespace BribeVan.Presentation
 
                     if (IsHandleCreated)
                     {
-                        UiWinSetPos(Handle, X, value, Width, Height, 1);
+                        UiWinSetPos(Handle, X, value, Width, Height, MzUser.SP_NOSIZE);
                     }
 
                     OnLocationChanged(EventArgs.Empty);
@@ -618,7 +618,7 @@ namespace BribeVan.Presentation
                         // By this point the separate Width and Height setters have already pushed
                         // the new size to the window; this call repeats it with both values at
                         // once.
-                        UiWinSetPos(Handle, X, Y, value.Width, value.Height, 2);
+                        UiWinSetPos(Handle, X, Y, value.Width, value.Height, MzUser.SP_NOMOVE);
                     }
 
                     OnSizeChanged(EventArgs.Empty);
@@ -647,7 +647,7 @@ namespace BribeVan.Presentation
 
                     if (IsHandleCreated)
                     {
-                        UiWinSetPos(Handle, X, Y, value, Height, 2);
+                        UiWinSetPos(Handle, X, Y, value, Height, MzUser.SP_NOMOVE);
                     }
 
                     OnSizeChanged(EventArgs.Empty);
@@ -676,7 +676,7 @@ namespace BribeVan.Presentation
 
                     if (IsHandleCreated)
                     {
-                        UiWinSetPos(Handle, X, Y, Width, value, 2);
+                        UiWinSetPos(Handle, X, Y, Width, value, MzUser.SP_NOMOVE);
                     }
 
                     OnSizeChanged(EventArgs.Empty);
@@ -1170,7 +1170,7 @@ namespace BribeVan.Presentation
                 var xPos = (lParam & 0x0000FFFF);
                 var yPos = (lParam & 0xFFFF0000) >> 16;
 
-                if (type == 1u)
+                if (type == MzUser.MZ_MN_LBUTTONDOWN)
                 { // click
                     // Only the press records the position, so LastMousePosition always holds the
                     // point of the latest press, not the latest move or release.
@@ -1180,11 +1180,11 @@ namespace BribeVan.Presentation
                     // report 0 for the key flags.
                     OnLButtonDown(new MouseEventArgs(0, (int)xPos, (int)yPos));
                 }
-                else if (type == 2u)
+                else if (type == MzUser.MZ_MN_LBUTTONUP)
                 {
                     OnLButtonUp(new MouseEventArgs(0, (int)xPos, (int)yPos));
                 }
-                else if (type == 4u)
+                else if (type == MzUser.MZ_MN_MOUSEMOVE)
                 { // move
                     OnMouseMove(new MouseEventArgs(0, (int)xPos, (int)yPos));
                 }

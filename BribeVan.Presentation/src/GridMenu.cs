@@ -422,9 +422,9 @@ namespace BribeVan.Presentation
         /// <returns>显示是否成功。</returns>
         public bool Show(IntPtr hWnd, int bottomHeight)
         {
-            // This overload closes the menu on selection and uses animation type 0 for both
-            // showing and hiding.
-            return Show(hWnd, bottomHeight, true, 0, 0);
+            // This overload closes the menu on selection and uses no animation for showing or
+            // hiding.
+            return Show(hWnd, bottomHeight, true, AnimationType.None, AnimationType.None);
         }
 
         /// <summary>
@@ -442,7 +442,7 @@ namespace BribeVan.Presentation
             this.hWnd = hWnd;
             // The shell message is registered before tracking starts, so a lock notification that
             // arrives while the menu is open reaches WndProc and closes it.
-            ShellNotifyMsg.RegisterShellMessage(this.hWnd, 4);
+            ShellNotifyMsg.RegisterShellMessage(this.hWnd, ShellNotifyMsg.WM_MZSH_ENTRY_LOCKPHONE);
             shellLockMsg = ShellNotifyMsg.GetShellNotifyMsg_EntryLockPhone();
             // Show returns the result of the native track call directly. The registration above is
             // not undone if that call fails.
@@ -462,7 +462,7 @@ namespace BribeVan.Presentation
             if (hWnd != IntPtr.Zero)
             {
                 shellLockMsg = 0;
-                ShellNotifyMsg.UnRegisterShellMessage(hWnd, 4);
+                ShellNotifyMsg.UnRegisterShellMessage(hWnd, ShellNotifyMsg.WM_MZSH_ENTRY_LOCKPHONE);
             }
             bool result = MzGridMenuEndGridMenu(Handle);
             return result;

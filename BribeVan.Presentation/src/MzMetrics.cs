@@ -9,11 +9,6 @@ namespace BribeVan.Presentation
     internal static class MzMetrics
     {
         /// <summary>
-        /// This constant carries no value and nothing in the class reads it.
-        /// </summary>
-        public const string _MZ_METRICS_H_ = "";
-
-        /// <summary>
         /// The three large buttons share one height, so changing one makes it differ from the
         /// others.
         /// </summary>

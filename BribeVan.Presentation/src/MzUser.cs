@@ -137,10 +137,10 @@ namespace BribeVan.Presentation
         public const uint MZ_WM_NOTIFY_MSG_ONOFF = 0x1000;
         public const uint MZ_WM_TASKMAN_ONOFF = 0x1001;
 
-        /// <summary>
-        /// A run of macro lines merged into one string; it is not usable as a value.
-        /// </summary>
-        public const string TASKMAN_SHOW_WND = "1\tdefine TASKMAN_QUIT_WND\t\t2\tdefine TASKMAN_EXEC_PROG\t\t3\tdefine MZ_WM_DB_CHANGE_MSG\t\t0x1002";
+        public const uint TASKMAN_SHOW_WND = 1;
+        public const uint TASKMAN_QUIT_WND = 2;
+        public const uint TASKMAN_EXEC_PROG = 3;
+        public const uint MZ_WM_DB_CHANGE_MSG = 0x1002;
 
          /// <summary>
          /// Height of the top bar in pixels, used to offset content below it.

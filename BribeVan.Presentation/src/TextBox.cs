@@ -111,8 +111,8 @@ namespace BribeVan.Presentation
 
         public void SetSipMode(SipMode sipMode)
         {
-            // UInt32.MaxValue is passed as the offset when the caller gives none.
-            SetSipMode(sipMode, UInt32.MaxValue);
+            // The default offset is passed when the caller gives none.
+            SetSipMode(sipMode, SipHelper.DefaultSipOffset);
         }
 
         public void SetSipMode(SipMode sipMode, uint offset)
