@@ -750,10 +750,7 @@ namespace BribeVan.Presentation
                 {
                     // The native string is read up to its first null character; the pointer stays
                     // owned by the native side and is never freed here.
-                    IntPtr pText = UiWinGetText(Handle);
-                    string sValue = Marshal.PtrToStringUni(pText);
-
-                    return sValue;
+                    return Marshal.PtrToStringUni(UiWinGetText(Handle));
                 }
                 else
                 {

@@ -84,7 +84,7 @@ namespace BribeVan.Presentation
             {
                 // Images are compared by reference. A different helper holding the same picture
                 // still triggers a native update.
-                if ((object)value != (object)itemImg)
+                if (value != itemImg)
                 {
                     itemImg = value;
                     if (Owner != null)
@@ -106,7 +106,7 @@ namespace BribeVan.Presentation
             {
                 // Each change resends text and both images, because the native modify call
                 // replaces all three at once.
-                if ((object)value != (object)itemImgPressed)
+                if (value != itemImgPressed)
                 {
                     itemImgPressed = value;
                     if (Owner != null)
@@ -446,8 +446,7 @@ namespace BribeVan.Presentation
             shellLockMsg = ShellNotifyMsg.GetShellNotifyMsg_EntryLockPhone();
             // Show returns the result of the native track call directly. The registration above is
             // not undone if that call fails.
-            bool result = MzGridMenuTrackGridMenuDialog(Handle, hWnd, bottomHeight, endSelect, (int)animTypeShow, (int)animTypeHide);
-            return result;
+            return MzGridMenuTrackGridMenuDialog(Handle, hWnd, bottomHeight, endSelect, (int)animTypeShow, (int)animTypeHide);
         }
 
         /// <summary>
@@ -464,8 +463,7 @@ namespace BribeVan.Presentation
                 shellLockMsg = 0;
                 ShellNotifyMsg.UnRegisterShellMessage(hWnd, ShellNotifyMsg.WM_MZSH_ENTRY_LOCKPHONE);
             }
-            bool result = MzGridMenuEndGridMenu(Handle);
-            return result;
+            return MzGridMenuEndGridMenu(Handle);
         }
 
         protected override void WndProc(uint message, uint wParam, uint lParam)

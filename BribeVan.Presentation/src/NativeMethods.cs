@@ -89,8 +89,7 @@ namespace BribeVan.Presentation
         /// </summary>
         public static bool ShowWindow(IntPtr hWnd, NativeFormShowType showType)
         {
-            int type = (int)showType;
-            return ShowWindow(hWnd, type);
+            return ShowWindow(hWnd, (int)showType);
         }
 
         [DllImport("coredll", EntryPoint = "SetWindowPos")]
@@ -128,7 +127,7 @@ namespace BribeVan.Presentation
         /// </summary>
         public static UInt32 LOWORD(UInt32 i)
         {
-            return (UInt32)(i & 0xffff);
+            return i & 0xffff;
         }
 
         /// <summary>
@@ -136,7 +135,7 @@ namespace BribeVan.Presentation
         /// </summary>
         public static UInt32 HIWORD(UInt32 i)
         {
-            return (UInt32)((i >> 16) & 0xffff);
+            return (i >> 16) & 0xffff;
         }
     }
 }

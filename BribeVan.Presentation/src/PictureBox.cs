@@ -45,13 +45,11 @@ namespace BribeVan.Presentation
             {
                 // The native mode is cast to PaintMode without a range check, so a value the enum
                 // does not define comes back as an undefined member.
-                var tmp = UiPicture2GetPaintMode(Handle);
-                return (PaintMode)(int)tmp;
+                return (PaintMode)UiPicture2GetPaintMode(Handle);
             }
             set
             {
-                var tmp = (int)value;
-                UiPicture2SetPaintMode(Handle, tmp);
+                UiPicture2SetPaintMode(Handle, (int)value);
             }
         }
 

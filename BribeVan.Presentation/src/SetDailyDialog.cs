@@ -452,9 +452,8 @@ namespace BribeVan.Presentation
                 MzSetDailyCreate(this.handle, hWnd);
 				MzSetDailyAnimateWindow(this.handle, (uint)this.animateIn, true);
 				// Blocks until the user closes the dialog.
-				int modalResult = MzSetDailyDoModal(this.handle);
+				DialogResult result = (DialogResult)MzSetDailyDoModal(this.handle);
 				MzSetDailyAnimateWindow(this.handle, (uint)this.animateOut, false);
-				DialogResult result = (DialogResult)modalResult;
 				// Picked values are kept only on OK; on Cancel the values from the last OK stay in
 				// place.
 				if (result == DialogResult.OK)

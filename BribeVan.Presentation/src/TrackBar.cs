@@ -65,11 +65,11 @@ namespace BribeVan.Presentation
             // Synchronized so handlers added or removed from several threads are not lost.
             [MethodImpl(MethodImplOptions.Synchronized)] add
             {
-                valueChanged = (EventHandler)Delegate.Combine(valueChanged, value);
+                valueChanged += value;
             }
             [MethodImpl(MethodImplOptions.Synchronized)] remove
             {
-                valueChanged = (EventHandler)Delegate.Remove(valueChanged, value);
+                valueChanged -= value;
             }
         }
 

@@ -52,7 +52,7 @@ namespace BribeVan.Presentation
         public bool HasChildren
         {
             // Reading this creates the child collection if it does not exist yet.
-            get { return ((Controls.Count > 0) ? true : false); }
+            get { return Controls.Count > 0; }
         }
 
         public virtual Color ForeColor { get; set; }
