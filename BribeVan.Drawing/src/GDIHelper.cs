@@ -111,28 +111,8 @@ namespace BribeVan.Drawing
        /// <param name="image">源图</param>
        /// <param name="transp">透明值</param>
         public static void DrawAlpha(Graphics gx, Bitmap image, byte transp, int x, int y) {
-
-            using (Graphics img = Graphics.FromImage(image))
-            {
-                IntPtr hdcDest = gx.GetHdc(), hdcSrc = img.GetHdc();
-                BlendFunction blendFunction = default(BlendFunction);
-                blendFunction.BlendOp = (byte)BlendOperation.AC_SRC_OVER;
-                blendFunction.BlendFlags = (byte)BlendFlags.Zero;
-                // SourceConstantAlpha scales the whole source: 0 is fully transparent and 255
-                // keeps the source opacity, for example 128 is about 50 percent. AlphaFormat 0
-                // ignores any per-pixel alpha.
-                blendFunction.SourceConstantAlpha = transp; //0-255
-                blendFunction.AlphaFormat = 0;
-
-                GDIHelper.AlphaBlend(hdcDest, x, y,
-                    image.Width, image.Height, hdcSrc, 0, 0,
-                    image.Width, image.Height, blendFunction);
-
-                // Both HDCs are released inside the using block, before the image's Graphics is
-                // disposed.
-                gx.ReleaseHdc(hdcDest);
-                img.ReleaseHdc(hdcSrc);
-            }
+            // The same blend as the Graphics extension, which the library's own drawing uses.
+            GraphicsExtension.DrawAlpha(gx, image, transp, x, y);
         }
     }
     //渐变矩形结构 该结构定义了渐变矩形的一个绘制三角形的两个顶点的指数。
